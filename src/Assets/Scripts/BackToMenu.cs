@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BackToMenu : MultiTouch
+{
+	void ButtonUp ()
+	{
+		Application.LoadLevel ("MainMenu");
+	}
+}

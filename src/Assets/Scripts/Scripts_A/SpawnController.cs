@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SpawnController : MonoBehaviour
+{
+	public GameObject[] m_pSpawnPoints;
+}

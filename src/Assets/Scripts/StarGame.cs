@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StarGame : MultiTouch
+{
+	void ButtonUp ()
+	{
+		Application.LoadLevel ("Stage_001");
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Behaviour : MonoBehaviour
+{
+	public	bool		m_bIsActive = true;
+}

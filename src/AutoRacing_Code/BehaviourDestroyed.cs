@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BehaviourDestroyed : MonoBehaviour
+{
+    
+    public void Destroyed()
+    {
+        GameManager.Instance.M_MainGameUICamera.GetComponent<DockPlayScene>().ShowRevengePanel();
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class aBehaviourMagnet : Item 
+{
+	void OnTriggerEnter(Collider other)
+	{
+		
+		if (m_bIsActive && other.transform.parent.tag == "Player" && other.tag == "MainCollider")
+		{   
+			BehaviourMagnet behavior = other.transform.parent.GetComponent<BehaviourMagnet>();
+			behavior.Magnet();
+			if (this.gameObject.name == "ItemBoxRandom(Clone)")
+				this.m_bIsActive = false;						
+            
+            if (GameManager.Instance.M_soundIsON)
+            {
+                AudioController.Play("Item", GameManager.Instance.M_Player.transform);
+            }
+            gameObject.SetActive(false);
+		}
+	}
+}
