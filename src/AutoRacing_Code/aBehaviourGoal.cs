@@ -63,10 +63,10 @@ public class aBehaviourGoal : MonoBehaviour
 
             if (GameManager.Instance.M_nBossLevel < 7)
             {
-                if (GameManager.Instance.M_BossModeChildren == (CarInfo.EBossLevel)GameManager.Instance.M_nBossLevel)
+                if (GameManager.Instance.M_BossModeChildren == (Common.EBossModeChildren)GameManager.Instance.M_nBossLevel)
                 {
                     GameManager.Instance.M_nBossLevel++;
-                    if (GameManager.Instance.M_BossModeChildren < CarInfo.EBossLevel._7)
+                    if (GameManager.Instance.M_BossModeChildren < Common.EBossModeChildren.Boss6)
                         M_UICamera.GetComponent<DockPlayScene>().m_CENTER._labelBossUnlock.Text = "BOSS " + GameManager.Instance.M_CarInfo.m_pListCar[GameManager.Instance.M_nBossLevel].title + " UNLOCKED!";
                 }
                 else M_UICamera.GetComponent<DockPlayScene>().m_CENTER._labelBossUnlock.Text = string.Empty;

@@ -34,7 +34,7 @@ public class aBehaviourUpdateCoin_Gold : Item
     
     void OnTriggerEnter(Collider other)
 	{
-        if (m_bIsActive && other.GetComponent<aBehaviour>()._ColliderName == aBehaviour.eCollider.eBODY)
+        if (m_bIsActive && other.GetComponent<aBehaviour>()._ColliderName == aBehaviour.ECollider.MainColliderPlayer)
 		{
 			if (m_pnAmountCoin < 0 && other.transform.parent.GetComponent<BehaviourSafe>().m_bIsEnabled == true)
 			{

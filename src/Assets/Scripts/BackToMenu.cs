@@ -4,6 +4,6 @@ public class BackToMenu : MultiTouch
 {
 	void ButtonUp ()
 	{
-		Application.LoadLevel ("MainMenu");
+		Application.LoadLevel ("MainUI");
 	}
 }

@@ -88,7 +88,7 @@ public class RoadController : MonoBehaviour
 		
         s_fDistand = GetRoadDistance(M_RoadPool);
 
-        if (GameManager.Instance.M_nCurrentMode == GameManager.EGameModeList.RaceMode)
+        if (GameManager.Instance.M_nCurrentMode == Common.ERaceMode.BossMode)
         {
             m_Goal.SetActive(true);
             m_Goal.transform.position = new Vector3(0f, m_Goal.transform.position.y, m_Go.transform.position.z + M_RaceLenght);

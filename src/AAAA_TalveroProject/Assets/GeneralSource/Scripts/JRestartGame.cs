@@ -3,7 +3,7 @@ using Common;
 
 public class RestartGame : TouchButtonLogic 
 {
-	 void ButtonUp()
+	 void OnTouchEnd()
     {
         Application.LoadLevel(0);
         gameObject.SetActive(false);

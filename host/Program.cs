@@ -1,0 +1,90 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static class Program
+{
+	const string Usage = "commands: click NAME [METHOD] | key NAME | touch PATH | frames N | screen | load SCENE | quit";
+
+	public static void Main(string[] args)
+	{
+		Register();
+		Engine.LoadScene(0);
+		Engine.Frame();
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+		{
+			string r = Command(line);
+			if (r.Length > 0) Console.WriteLine(r.TrimEnd('\n'));
+		}
+	}
+
+	public static void Register()
+	{
+		MenuScene.Register();
+		RaceScenes.Register();
+	}
+
+	public static string Command(string line)
+	{
+		string[] a = line.Trim().Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		string arg = a.Length > 1 ? a[1] : null, rest = arg == null ? null : line.Trim().Substring(a[0].Length).Trim();
+		int n;
+		KeyCode k;
+		switch (a.Length == 0 ? "" : a[0])
+		{
+			case "": case "quit": return "";
+			case "click": if (arg == null) break; return Click(arg, a.Length > 2 ? a[2] : null);
+			case "key":
+				if (arg == null || !Enum.TryParse(arg, true, out k)) break;
+				Engine.KeyDown(k); Engine.Frame(); Engine.KeyUp(k); Engine.Frame();
+				return "";
+			case "touch": if (arg == null) break; return Touch(rest);
+			case "frames": if (!int.TryParse(arg, out n)) break; Engine.Frames(n); return "";
+			case "screen": return dfGUIManager.Screen();
+			case "load":
+				if (arg == null) break;
+				if (int.TryParse(arg, out n)) Engine.LoadScene(n); else Engine.LoadScene(rest);
+				return "";
+		}
+		return Usage;
+	}
+
+	static string Click(string name, string method)
+	{
+		GameObject cam = GameObject.Find("UI Root/UI Camera");
+		MonoBehaviour ui = cam == null ? null : (MonoBehaviour)cam.GetComponent<DockMenu>() ?? (MonoBehaviour)cam.GetComponent<DockPlayScene>() ?? cam.GetComponent<DockPlaySceneTutorial>();
+		object target = ui;
+		MethodInfo m = ui == null || method != null ? null : ui.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+		if (m == null)
+		{
+			GameObject go = GameObject.Find(name);
+			if (go == null) return "no " + name;
+			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+			{
+				if (b.GetType().Assembly == typeof(MonoBehaviour).Assembly) continue;
+				foreach (MethodInfo mi in b.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+					if ((method == null || mi.Name == method) && mi.GetParameters().Length == 0 && !mi.IsSpecialName) { m = mi; break; }
+				if (m != null) { target = b; break; }
+			}
+			if (m == null) return "no " + (method ?? "handler") + " on " + name;
+		}
+		try { m.Invoke(target, null); }
+		catch (TargetInvocationException e) { Engine.Frame(); return (e.InnerException ?? e).ToString(); }
+		Engine.Frame();
+		return "";
+	}
+
+	static string Touch(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go == null) return "no " + path;
+		GUITexture gt = go.GetComponent<GUITexture>();
+		Vector2 pos = gt == null ? Vector2.zero : new Vector2(gt.pixelInset.x + gt.pixelInset.width / 2, gt.pixelInset.y + gt.pixelInset.height / 2);
+		Engine.PointerTarget = go.GetComponent<Collider>();
+		Engine.Touch(pos, TouchPhase.Began); Engine.Frame();
+		Engine.Touch(pos, TouchPhase.Ended); Engine.Frame();
+		Engine.PointerTarget = null;
+		return "";
+	}
+}

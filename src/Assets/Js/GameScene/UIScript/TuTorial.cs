@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TuTorial : MonoBehaviour
+{
+    public int EvadeOK;
+}
