@@ -8,12 +8,12 @@ public static class MenuScene
 	// "panel: fields inside it"; the panel "" is the UI Root; the rest of DockMenu's fields are bound flat under the UI Root
 	static readonly string[] Layout =
 	{
-		": _panelMainMenu _panelRaceMap _panelMap _panelBossBattleMode _panelGarage _panelMainGarage _panelMainGarageCarStore _panelMainGarageCarUpgrade _panelCarUpgrade _panelOption _panelLeaderboard _panelProfile _panelCashShop _panelAchievement _panelPopup _textureSpriteLoading",
-		"_panelMain: _labelUserName _labelUserLevelValue _labelCountdown _labelCoin _labelGold _progressBarLevel _spriteFuel _buttonOption _buttonLeaderboard _buttonAchievement _buttonRefill _buttonCash",
+		": _panelMainMenu _panelRaceMap _panelMap _panelBossBattleMode _panelOption _panelLeaderboard _panelProfile _panelCashShop _panelAchievement _panelPopup _textureSpriteLoading",
+		"_panelMain: _labelUserName _labelUserLevelValue _labelCountdown _labelCoin _labelGold _progressBarLevel _spriteFuel _buttonOption _buttonLeaderboard _buttonAchievement _buttonRefill _buttonCash _panelGarage _panelMainGarage _panelMainGarageCarStore _panelMainGarageCarUpgrade _panelCarUpgrade",
 		"_panelMainMenu: _buttonBossBattle _buttonRandom",
 		"_panelRaceMap: _labelRaceModeName _labelMapDesc _labelFuleValue _labelReward _labelRewardValue _spriteCoinGoldValue _spriteMapBoss _spriteMapEndless",
 		"_panelBossBattleMode: _buttonBoss",
-		"_panelGarage: _lbCarName _lbTurnSpeedValue _lbNormalSpeedValue _lbMaxSpeedValue _lbAccelerationValue _pgbTurnSpeedValue _pgbNormalSpeedValue _pgbMaxSpeedValue _pgbAccelerationValue _buttonGrageBuy _buttonGrageUnlockCar _buttonLeft _buttonRight _buttonFreeCameraIn _buttonFreeCameraOut _buttonColor_1 _buttonColor_2 _buttonColor_3 _buttonColor_4 _buttonColor_5 _buttonColor_1_Out _buttonColor_2_Out _buttonColor_3_Out _buttonColor_4_Out _buttonColor_5_Out",
+		"_panelGarage: _lbCarName _lbTurnSpeedValue _lbNormalSpeedValue _lbMaxSpeedValue _lbAccelerationValue _pgbTurnSpeedValue _pgbNormalSpeedValue _pgbMaxSpeedValue _pgbAccelerationValue _buttonGrageBuy _buttonGrageUnlockCar _buttonLeft _buttonRight _buttonFreeCameraIn _buttonColor_1 _buttonColor_2 _buttonColor_3 _buttonColor_4 _buttonColor_5",
 		"_panelCarUpgrade: _labelTitleCarUpgrade _labelDescCarUpgrade _spriteCarUpgrade _buttonGrageUpgrade _btPriceCoin _spriteCoinGoldUpgrade",
 		"_panelOption: _buttonMusicToggle _buttonSoundToggle _buttonLanguageToggle",
 		"_panelLeaderboard: _labelLeaderboardName _labelLeaderboardValue",

@@ -65,7 +65,7 @@ public static class Prefabs
 	static GameObject Player(string name)
 	{
 		GameObject p = Car(name, "Player", 0f);
-		GameObject main = p.transform.Find("MainCollider").gameObject, shield = Off(Build.Obj("Shield", p));
+		GameObject main = p.transform.Find("MainCollider").gameObject, shield = Off(At(Build.Obj("Shield", p), 0, 0, 0));
 		aBehaviour hit = main.GetComponent<aBehaviour>();
 		Build.Bind(hit);
 		hit.m_particleVacham1.SetActive(false);
@@ -198,7 +198,7 @@ public static class Prefabs
 		GameObject go = Build.Obj("ItemCollection", game);
 		CItemFactory f = Build.Add<CItemFactory>(go);
 		f.m_pCoinTemplate = Item("Coin", "Coin", EItem.Coin, EC.CoinCollider, go);
-		Arm<aBehaviourUpdateCoin_Gold>(f.m_pCoinTemplate).m_pnAmountCoin = 1;
+		Arm<aBehaviourUpdateCoin>(f.m_pCoinTemplate).m_pnAmount = 1;
 		f.m_pItemDiamondTemplate = Item("Gold", "Gold", EItem.ItemDiamond, EC.GoldCollider, go);
 		Arm<aBehaviourUpdateCoin_Gold>(f.m_pItemDiamondTemplate).m_pnAmountGold = 1;
 		f.m_pItemInvisibleTemplate = Item("ItemInvisible", "ItemBox", EItem.ItemInvisible, EC.ItemInvisibleCollider, go);

@@ -5,6 +5,7 @@ using UnityEngine;
 public static class Program
 {
 	const string Usage = "commands: click NAME [METHOD] | key NAME | touch PATH | frames N | screen | load SCENE | quit";
+	const int Hold = 10; // frames a key or touch is held, as a player's tap lasts
 
 	public static void Main(string[] args)
 	{
@@ -37,7 +38,7 @@ public static class Program
 			case "click": if (arg == null) break; return Click(arg, a.Length > 2 ? a[2] : null);
 			case "key":
 				if (arg == null || !Enum.TryParse(arg, true, out k)) break;
-				Engine.KeyDown(k); Engine.Frame(); Engine.KeyUp(k); Engine.Frame();
+				Engine.KeyDown(k); Engine.Frames(Hold); Engine.KeyUp(k); Engine.Frame();
 				return "";
 			case "touch": if (arg == null) break; return Touch(rest);
 			case "frames": if (!int.TryParse(arg, out n)) break; Engine.Frames(n); return "";
@@ -82,7 +83,7 @@ public static class Program
 		GUITexture gt = go.GetComponent<GUITexture>();
 		Vector2 pos = gt == null ? Vector2.zero : new Vector2(gt.pixelInset.x + gt.pixelInset.width / 2, gt.pixelInset.y + gt.pixelInset.height / 2);
 		Engine.PointerTarget = go.GetComponent<Collider>();
-		Engine.Touch(pos, TouchPhase.Began); Engine.Frame();
+		Engine.Touch(pos, TouchPhase.Began); Engine.Frames(Hold);
 		Engine.Touch(pos, TouchPhase.Ended); Engine.Frame();
 		Engine.PointerTarget = null;
 		return "";

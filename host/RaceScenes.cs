@@ -42,6 +42,18 @@ public static class RaceScenes
 			f.SetValue(top, f.Name == "_spriteShield" ? shield : Ctl(f.FieldType, f.Name, main, true));
 		dock.GetField("m_TOP").SetValue(script, top);
 		dock.GetField("m_CENTER").SetValue(script, Center(dock.GetNestedType("uiCENTER"), center.gameObject, ui));
+		// the countdowns' tween events, bound as the scene binds them: the start one runs at once; _label3's after a resume
+		dfTweenVector2 countdown = Build.Add<dfTweenVector2>(Build.Obj("Countdown", ui));
+		countdown.AutoRun = true;
+		countdown.Length = 3f;
+		countdown.TweenStarted += t => script.SendMessage("PlayRaceCountdown");
+		countdown.TweenCompleted += t => { script.SendMessage("PlayGoCountdown"); script.SendMessage("GoRace"); };
+		Transform label3 = ui.transform.Find("_label3");
+		if (label3 != null)
+		{
+			label3.GetComponent<dfTweenVector2>().Length = 3f;
+			label3.GetComponent<dfTweenVector2>().TweenCompleted += t => { label3.GetComponent<dfLabel>().Hide(); script.SendMessage("GoRace"); };
+		}
 		dock.GetField("_panelCenter").SetValue(script, center);
 		dock.GetField("_labelDistance").SetValue(script, Ctl<dfLabel>("_labelDistance", main, true));
 
@@ -54,8 +66,8 @@ public static class RaceScenes
 		GameObject cameras = Build.Obj("MainCameraManager", game);
 		Build.Add<BehaviourCameraMovement>(cameras);
 		GameObject mainCamera = Build.Obj("MainCamera", cameras);
-		mainCamera.transform.localPosition = new Vector3(0, 4, 0);
 		GameObject eye = Build.Obj("GameObject", mainCamera, "MainCamera");
+		mainCamera.transform.localPosition = new Vector3(0, 4, 0);
 		Build.Add<Camera>(eye);
 		Build.Add<Animator>(eye);
 

@@ -14,12 +14,12 @@ public class aBehaviourUpdateCoin : Item
 	{
 		if (m_bIsActive && other.tag == "MainCollider" && other.transform.parent.tag == "Player")
 		{
-			if (m_pnAmount < 0 && other.transform.parent.GetComponent<BehaviourSafe>().m_bIsEnabled == true)
+			if (m_pnAmount < 0 && other.transform.parent.GetComponent<SpeedInfo>().m_isShield == true)
 			{
                 return;
 			}
 
-			other.transform.parent.GetComponent<BehaviourUpdateCoin>().CoinUpdate(m_pnAmount);
+			other.transform.parent.GetComponent<BehaviourUpdateCoin_Gold>().CoinUpdate(m_pnAmount);
 			
 			if (this.tag == "ItemBox")
 			{

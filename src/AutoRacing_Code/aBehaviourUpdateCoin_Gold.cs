@@ -36,7 +36,7 @@ public class aBehaviourUpdateCoin_Gold : Item
 	{
         if (m_bIsActive && other.GetComponent<aBehaviour>()._ColliderName == aBehaviour.ECollider.MainColliderPlayer)
 		{
-			if (m_pnAmountCoin < 0 && other.transform.parent.GetComponent<BehaviourSafe>().m_bIsEnabled == true)
+			if (m_pnAmountCoin < 0 && other.transform.parent.GetComponent<SpeedInfo>().m_isShield == true)
 			{
                 return;
 			}

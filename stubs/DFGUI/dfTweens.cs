@@ -1,8 +1,10 @@
-// Stand-in for the Daikon Forge GUI tweens: Play sets the end value at once (on the target member, if one is set).
+// Stand-in for the Daikon Forge GUI tweens: Play sets the end value at once (on the target member, if one is set);
+// TweenStarted fires on Play, TweenCompleted once Length seconds of real time have passed (a Once tween).
 using System.Collections.Generic;
 using UnityEngine;
 
 public enum dfTweenLoopType { Once, Loop, PingPong }
+public delegate void TweenNotification(dfTweenPlayableBase sender);
 
 public abstract class dfTweenPlayableBase : MonoBehaviour
 {
@@ -15,11 +17,28 @@ public abstract class dfTweenComponent<T> : dfTweenPlayableBase
 {
 	public T StartValue, EndValue;
 	public dfTweenLoopType LoopType;
+	public float Length = 1f;
+	public bool AutoRun;
 	public Component Target { get; set; }
 	public string TargetMember { get; set; }
+	public event TweenNotification TweenStarted, TweenCompleted;
+	float m_End = -1f;
 
-	public override void Play() { Set(EndValue); }
-	public override void Stop() { }
+	void Start() { if (AutoRun) Play(); }
+	void Update()
+	{
+		if (m_End < 0 || Time.realtimeSinceStartup < m_End - 1e-4f) return;
+		m_End = -1f;
+		if (TweenCompleted != null) TweenCompleted(this);
+	}
+
+	public override void Play()
+	{
+		Set(EndValue);
+		m_End = LoopType == dfTweenLoopType.Once ? Time.realtimeSinceStartup + Length : -1f;
+		if (TweenStarted != null) TweenStarted(this);
+	}
+	public override void Stop() { m_End = -1f; }
 	public override void Reset() { Set(StartValue); }
 
 	void Set(T value)

@@ -631,7 +631,7 @@ public class DockMenu : MonoBehaviour
 			}
 			break;
 		}
-		_buttonGrageUpgrade.Text = "MAX UPGRADE";
+		_buttonGrageUpgrade.Text = priceCoin > 0 || priceGold > 0 ? "UPGRADE" : "MAX UPGRADE";
 		if (priceCoin > 0 || priceGold > 0)
 		{
 			if (priceCoin >= priceGold)

@@ -1,0 +1,168 @@
+using System;
+using System.Globalization;
+using Common;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	static DockMenu Dock { get { return GameObject.Find("UI Root/UI Camera").GetComponent<DockMenu>(); } }
+
+	static string Click(params string[] names)
+	{
+		foreach (string n in names) Assert.Equal("", Program.Command(n.StartsWith("key ") ? n : "click " + n));
+		return Program.Command("screen");
+	}
+
+	[Fact]
+	public void ReturningPlayerStartsInTheMenuWithTheSavedStatusAndFuelBack()
+	{
+		CDataManager data = TestGame.Fresh();
+		data.SetFirstPlay(false);
+		data.SetCurrentCar(0);
+		data.AddItemBuying("0");
+		data.AddItemBuying("3");
+		data.SetDisplayName("ANNA");
+		data.SetCoin(4321);
+		data.SetGold(7);
+		data.SetLevel(2);
+		data.SetExp(30);
+		data.SetBossLevel(2);
+		data.SetFuel(3);
+		PlayerPrefs.SetString("FuelTime", DateTime.Now.AddMinutes(-12).ToString("o", CultureInfo.InvariantCulture));
+		Program.Register();
+		Engine.LoadScene(0);
+		Engine.Frames(3);
+		Assert.Equal("MainUI", Application.loadedLevelName);
+		string s = Program.Command("screen");
+		foreach (string line in new[] { "_labelUserName: ANNA", "_labelUserLevelValue: 2", "_progressBarLevel: 0.15/1", "_labelCoin: 4321", "_labelGold: 7",
+			"_spriteFuel_4: GasFull", "_spriteFuel_5: GasEmpty", "_panelMyCar_3", "_labelRaceModeName: ENDLESS MODE" })
+			Assert.Contains(line, s);
+		Assert.DoesNotContain("_panelMyCar_1", s);
+		Assert.Equal(5, data.GetFuel());
+		Assert.False(GameObject.Find("MyCar_Madza3").GetComponent<dfButton>().IsEnabled);
+		Assert.True(Dock._buttonBoss[2].IsEnabled);
+		Assert.False(Dock._buttonBoss[3].IsEnabled);
+		Assert.Equal("LAMBORGHINI REVENTON", Dock._listGarageCarButton[6].Text);
+	}
+
+	[Fact]
+	public void RefillTimerCountsDownAndAddsACan()
+	{
+		TestGame.Start("MainUI");
+		GameManager.Instance.M_nFuel = 9;
+		Time.fixedDeltaTime = 0.4f;
+		Engine.Frames(5);
+		Assert.Contains("_labelCountdown: 4:58", Program.Command("screen"));
+		Engine.Frames(747);
+		Assert.Equal(10, GameManager.Instance.M_DataManager.GetFuel());
+		string s = Program.Command("screen");
+		Assert.Contains("_spriteFuel_9: GasFull", s);
+		Assert.Contains("_labelCountdown: 0:00", s);
+	}
+
+	[Fact]
+	public void RefillCostsTwoGoldElseSendsToTheBank()
+	{
+		TestGame.Start("MainUI");
+		CDataManager data = GameManager.Instance.M_DataManager;
+		GameManager.Instance.M_nFuel = 2;
+		GameManager.Instance.M_nGold = 3;
+		Assert.Contains("_panelPopupNotEnoughFuel", Click("OnClickButtonRefill"));
+		string s = Click("OnclickButtonPopupFillNow");
+		Assert.Contains("_labelGold: 1", s);
+		Assert.Contains("_spriteFuel_9: GasFull", s);
+		Assert.DoesNotContain("_panelPopup", s);
+		Assert.Equal(10, data.GetFuel());
+		Assert.Equal(1, data.GetGold());
+		Assert.Contains("_panelPopupNotEnough_Gold_Cash", Click("OnClickButtonRefill", "OnclickButtonPopupFillNow"));
+		Assert.Equal(1, data.GetGold());
+		s = Click("OnClickButtonPopupGoToBank");
+		Assert.Contains("_labelTitleCashShop: CASH SHOP", s);
+		Assert.DoesNotContain("_panelPopup", s);
+	}
+
+	[Fact]
+	public void OptionsFlipMusicSoundAndLanguageAndAreKept()
+	{
+		TestGame.Start("MainUI");
+		string s = Click("OnClickButtonOption");
+		Assert.Contains("_buttonMusicToggle: ON", s);
+		Assert.Contains("_buttonSoundToggle: ON", s);
+		s = Click("OnClickButtonMusic", "OnClickButtonSound");
+		Assert.Contains("_buttonMusicToggle: OFF", s);
+		Assert.Contains("_buttonSoundToggle: OFF", s);
+		Assert.True(AudioController.GetCurrentMusic().paused);
+		Assert.Equal(0, AudioController.GetCategory("SFX").Volume);
+		dfLanguageManager lang = GameObject.Find("UI Root").GetComponent<dfLanguageManager>();
+		Click("OnClickButtonLanguage");
+		Assert.Equal(dfLanguageCode.VI, lang.CurrentLanguage);
+		Click("OnClickButtonLanguage");
+		Assert.Equal(dfLanguageCode.EN, lang.CurrentLanguage);
+
+		GameManager.instance = new GameManager();
+		AudioController.SetCategoryVolume("SFX", 1);
+		Program.Command("load MainUI");
+		Engine.Frame();
+		Assert.Equal(0, AudioController.GetCategory("SFX").Volume);
+		s = Click("OnClickButtonOption");
+		Assert.Contains("_buttonMusicToggle: OFF", s);
+		Assert.Contains("_buttonSoundToggle: OFF", s);
+		Assert.Contains("_buttonMusicToggle: ON", Click("OnClickButtonMusic"));
+		Assert.False(AudioController.GetCurrentMusic().paused);
+		Assert.True(GameManager.Instance.M_DataManager.GetMusic());
+	}
+
+	[Fact]
+	public void ChoosingTheRaceShowsItsCostAndReward()
+	{
+		TestGame.Start("MainUI");
+		string s = Click("OnClickButtonBossBattle");
+		Assert.Contains("_labelRaceModeName: BOSS BATTLE", s);
+		Assert.Contains("_labelMapDesc: Beat the boss car to the finish line", s);
+		Assert.Contains("_labelRewardValue: 2", s);
+		Assert.Contains("_buttonBoss_6", s);
+		s = Click("OnClickBoss3");
+		Assert.Contains("_labelFuleValue: 2", s);
+		Assert.Contains("_labelRewardValue: 8", s);
+		Assert.Equal(ERaceMode.BossMode, GameManager.Instance.M_nCurrentMode);
+		Assert.Equal(3, GameManager.Instance.M_DataManager.GetBossLestRace());
+		s = Click("OnClickBoss6", "OnClickButtonEndless");
+		Assert.Contains("_labelRaceModeName: ENDLESS MODE", s);
+		Assert.Contains("_labelFuleValue: 1", s);
+		Assert.Contains("_labelRewardValue: 50", s);
+		Assert.Equal(ERaceMode.EndlessMode, GameManager.Instance.M_nCurrentMode);
+		Assert.Equal(EBossModeChildren.Boss6, GameManager.Instance.M_BossModeChildren);
+	}
+
+	[Fact]
+	public void LetsRaceNeedsACarAndTheFuelThenLoadsTheRace()
+	{
+		TestGame.Start("MainUI", -1);
+		Assert.Contains("_panelPopupNoCar", Click("OnClickButtonLetsRace"));
+		GameManager.Instance.M_IDPlayerCar = 0;
+		GameManager.Instance.M_nFuel = 0;
+		Assert.Contains("_panelPopupNotEnoughFuel", Click("OnClickHideAllPopup", "OnClickButtonLetsRace"));
+		Assert.Equal("MainUI", Application.loadedLevelName);
+		GameManager.Instance.M_nFuel = 2;
+		Click("OnClickButtonBossBattle", "OnClickButtonLetsRace");
+		Engine.Frame();
+		Assert.Equal("Stage_001", Application.loadedLevelName);
+		Assert.Equal(1, GameManager.Instance.M_DataManager.GetFuel());
+	}
+
+	[Fact]
+	public void EscapeStepsBackAndQuitsFromTheMainMenu()
+	{
+		TestGame.Start("MainUI");
+		Click("OnClickButtonGarage", "OnClickButtonCarStore", "key Escape");
+		Assert.True(Dock._panelMainGarage.IsVisible);
+		Assert.False(Dock._panelMainGarageCarStore.IsVisible);
+		Assert.Contains("_panelRaceMap", Click("key Escape"));
+		Assert.DoesNotContain("_panelPopupQuit", Program.Command("screen"));
+		Assert.Contains("_panelPopupQuit", Click("key Escape"));
+		Assert.False(Engine.QuitRequested);
+		Click("OnClickButtonQuitYes");
+		Assert.True(Engine.QuitRequested);
+	}
+}

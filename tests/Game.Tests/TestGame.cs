@@ -1,0 +1,27 @@
+using System.IO;
+using UnityEngine;
+
+// Starts each test on a fresh engine, save folder and GameManager, as a new run of the game.
+public static class TestGame
+{
+	public static CDataManager Fresh()
+	{
+		Engine.Reset();
+		FB.Logout();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		GameManager.instance = new GameManager();
+		return GameManager.Instance.M_DataManager;
+	}
+
+	// A returning player with the given car chosen, then the scene loaded through the host.
+	public static string Start(string scene, int car = 0)
+	{
+		CDataManager data = Fresh();
+		data.SetFirstPlay(false);
+		data.SetCurrentCar(car);
+		Program.Register();
+		Engine.LoadScene(scene);
+		Engine.Frames(3);
+		return Program.Command("screen");
+	}
+}

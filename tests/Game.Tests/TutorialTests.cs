@@ -1,0 +1,104 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests
+{
+	[Fact]
+	public void FirstPlayRunsTheTutorialUntilQuit()
+	{
+		CDataManager data = TestGame.Fresh();
+		Program.Register();
+		Engine.LoadScene(0);
+		Engine.Frames(3);
+		Assert.Equal("Stage_002", Application.loadedLevelName);
+		Assert.StartsWith("P_Ferrari_458", GameManager.Instance.M_Player.name);
+		Assert.NotNull(GameObject.Find("UI Root/UI Camera").GetComponent<DockPlaySceneTutorial>().tutorial);
+		Assert.Contains("_panelStartTutorial", Program.Command("screen"));
+		Program.Command("click OnClickButtonPauseGame");
+		string pause = Program.Command("screen");
+		Assert.Contains("_buttonRestart: RESTART", pause);
+		Assert.DoesNotContain("_panelStartTutorial", pause);
+		Program.Command("click OnClickButtonResume");
+		Assert.Contains("_labelSpeed: ", Program.Command("screen"));
+		Program.Command("click OnClickButtonRestart");
+		Assert.Equal("Stage_002", Application.loadedLevelName);
+		Assert.Contains("_panelStartTutorial", Program.Command("screen"));
+		Program.Command("click OnClickButtonNoRevenge");
+		Assert.Contains("_buttonRetryEndless: RETRY: 1 FUEL", Program.Command("screen"));
+		Program.Command("click OnClickButtonQuit");
+		Assert.Equal("MainUI", Application.loadedLevelName);
+		Assert.False(new CDataManager().GetFirstPlay());
+	}
+
+	static GameObject Button<T>(string name) where T : Component
+	{
+		GameObject go = Build.Obj(name);
+		Build.Add<Collider>(go);
+		Build.Add<T>(go);
+		return go;
+	}
+
+	[Fact]
+	public void TouchScriptsDoTheirJobs()
+	{
+		TestGame.Start("Stage_001");
+		GameObject back = Button<BackToMenu>("BackToMenu");
+		Retry retry = Button<Retry>("Retry").GetComponent<Retry>();
+		retry.m_btnBackToMenu = back;
+		retry.m_Player = GameManager.Instance.M_Player;
+		SpeedInfo info = retry.m_Player.GetComponent<SpeedInfo>();
+		info.m_PlayerHP = 1;
+		Time.timeScale = 0;
+		Program.Command("touch Retry");
+		Assert.Equal(info.m_PlayerFullHP, info.HP);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(back.activeSelf || retry.gameObject.activeSelf);
+		GameObject select = Button<SelectObject>("Select");
+		Program.Command("touch Select");
+		Assert.Same(select.transform, SelectObject.s_SelectedObject);
+		Button<StarGame>("StarGame");
+		Program.Command("touch StarGame");
+		Assert.Equal("Stage_001", Application.loadedLevelName);
+		Assert.Null(GameObject.Find("StarGame"));
+		Button<BackToMenu>("BackToMenu");
+		Program.Command("touch BackToMenu");
+		Assert.Equal("MainUI", Application.loadedLevelName);
+		GameObject restart = Build.Obj("Restart");
+		Build.Add<GUITexture>(restart).pixelInset = new Rect(0, 0, 100, 40);
+		Build.Add<RestartGame>(restart);
+		GameManager.Instance.M_DataManager.SetFirstPlay(true);
+		Time.timeScale = 0;
+		Program.Command("touch Restart");
+		Assert.Equal("Stage_002", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void LoadInfoShowsTheRaceFigures()
+	{
+		TestGame.Start("Stage_001");
+		Engine.Frames(300);
+		string text = GameObject.Find("LoadInfo").GetComponent<GUIText>().text;
+		Assert.Contains("Enemy Blue: " + CEnemyFactory.Instance().m_pBluePool.Count(car => car.activeSelf), text);
+		Assert.Contains("(" + CSituationFactory.Instance().m_nSituationCount + ")Situation Name: ", text);
+		Assert.Contains("Item: " + ItemRandom.ItemIndex, text);
+		Assert.Contains("\nFPS: 49.99", text);
+	}
+
+	[Fact]
+	public void CarControllerPaintsItsCar()
+	{
+		TestGame.Fresh();
+		CCarController car = Build.Add<CCarController>(Build.Obj("Car"));
+		Build.Bind(car);
+		car.m_vCarColor = Color.red;
+		Engine.Frame();
+		Assert.Equal(Color.red, car.m_pBodyMaterial.GetColor("_CarPaint"));
+		car.SetColor(new Color(0, 0, 1));
+		Assert.Equal(new Color(0, 0, 1), car.m_pWheelMaterial.GetColor("_CarPaint"));
+		Cubemap map = new Cubemap();
+		car.SetReflectionMap(map);
+		Assert.Same(map, car.m_pGlassMaterial.GetTexture("_CubeTex"));
+	}
+}
