@@ -90,7 +90,9 @@ public static class Prefabs
 		safe.m_Shield = shield;
 		safe.m_Player = p;
 		Build.Bind(safe);
-		Build.Add<BehaviourMagnet>(p).m_Coins = new GameObject[0];
+		BehaviourMagnet magnet = Build.Add<BehaviourMagnet>(p);
+		magnet.m_Coins = new GameObject[0];
+		magnet.m_fRemainTime = magnet.m_fEffectTime;
 		Build.Add<BehaviourSpeedUp>(p).m_NitroParticle = Off(Build.Obj("Nitro", p));
 		BehaviourStun stun = Build.Add<BehaviourStun>(p);
 		stun._blueBrake = Fx("BlueBrake", p);

@@ -1,45 +1,11 @@
-// Stand-in for the Facebook SDK's Facebook.MiniJSON decoder (parsing done by System.Text.Json).
-using System.Collections.Generic;
-using System.Text.Json;
-
+// Stand-in for the Facebook SDK's Facebook.MiniJSON decoder (hands the parsing to the Prime31 stand-in's decoder).
 namespace Facebook.MiniJSON
 {
 	public static class Json
 	{
 		public static object Deserialize(string json)
 		{
-			if (json == null) return null;
-			try
-			{
-				using (JsonDocument doc = JsonDocument.Parse(json))
-					return Read(doc.RootElement);
-			}
-			catch (JsonException)
-			{
-				return null;
-			}
-		}
-
-		static object Read(JsonElement e)
-		{
-			switch (e.ValueKind)
-			{
-				case JsonValueKind.Object:
-					Dictionary<string, object> d = new Dictionary<string, object>();
-					foreach (JsonProperty p in e.EnumerateObject()) d[p.Name] = Read(p.Value);
-					return d;
-				case JsonValueKind.Array:
-					List<object> l = new List<object>();
-					foreach (JsonElement i in e.EnumerateArray()) l.Add(Read(i));
-					return l;
-				case JsonValueKind.String: return e.GetString();
-				case JsonValueKind.Number:
-					long n;
-					return e.TryGetInt64(out n) ? (object)n : e.GetDouble();
-				case JsonValueKind.True: return true;
-				case JsonValueKind.False: return false;
-				default: return null;
-			}
+			return Prime31.Json.jsonDecode(json);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject go in s_Objects) { go.m_Destroyed = true; foreach (Component c in go.m_Components) c.m_Destroyed = true; }
+			foreach (GameObject go in s_Objects.ToArray()) if (!go.m_Destroyed && go.transform.m_Parent == null) DestroyNow(go);
 			s_Objects.Clear(); s_Behaviours.Clear(); s_Pending.Clear(); s_PendingSet.Clear();
 			s_Defer = s_PrefabBuild = 0;
 			s_DestroyQueue.Clear(); s_Delayed.Clear(); s_Scenes.Clear(); s_PrefabBuilders.Clear(); s_Prefabs.Clear();

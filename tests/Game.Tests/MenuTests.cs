@@ -35,7 +35,7 @@ public class MenuTests
 		Engine.Frames(3);
 		Assert.Equal("MainUI", Application.loadedLevelName);
 		string s = Program.Command("screen");
-		foreach (string line in new[] { "_labelUserName: ANNA", "_labelUserLevelValue: 2", "_progressBarLevel: 0.15/1", "_labelCoin: 4321", "_labelGold: 7",
+		foreach (string line in new[] { "_labelUserName: ANNA", "_labelUserLevelValue: 2\n", "_progressBarLevel: 0.15/1", "_labelCoin: 4321", "_labelGold: 7\n",
 			"_spriteFuel_4: GasFull", "_spriteFuel_5: GasEmpty", "_panelMyCar_3", "_labelRaceModeName: ENDLESS MODE" })
 			Assert.Contains(line, s);
 		Assert.DoesNotContain("_panelMyCar_1", s);
@@ -54,7 +54,9 @@ public class MenuTests
 		Time.fixedDeltaTime = 0.4f;
 		Engine.Frames(5);
 		Assert.Contains("_labelCountdown: 4:58", Program.Command("screen"));
-		Engine.Frames(747);
+		Engine.Frames(744);
+		Assert.Equal(9, GameManager.Instance.M_DataManager.GetFuel());
+		Engine.Frames(2);
 		Assert.Equal(10, GameManager.Instance.M_DataManager.GetFuel());
 		string s = Program.Command("screen");
 		Assert.Contains("_spriteFuel_9: GasFull", s);
@@ -70,7 +72,7 @@ public class MenuTests
 		GameManager.Instance.M_nGold = 3;
 		Assert.Contains("_panelPopupNotEnoughFuel", Click("OnClickButtonRefill"));
 		string s = Click("OnclickButtonPopupFillNow");
-		Assert.Contains("_labelGold: 1", s);
+		Assert.Contains("_labelGold: 1\n", s);
 		Assert.Contains("_spriteFuel_9: GasFull", s);
 		Assert.DoesNotContain("_panelPopup", s);
 		Assert.Equal(10, data.GetFuel());
@@ -120,16 +122,16 @@ public class MenuTests
 		string s = Click("OnClickButtonBossBattle");
 		Assert.Contains("_labelRaceModeName: BOSS BATTLE", s);
 		Assert.Contains("_labelMapDesc: Beat the boss car to the finish line", s);
-		Assert.Contains("_labelRewardValue: 2", s);
+		Assert.Contains("_labelRewardValue: 2\n", s);
 		Assert.Contains("_buttonBoss_6", s);
 		s = Click("OnClickBoss3");
-		Assert.Contains("_labelFuleValue: 2", s);
-		Assert.Contains("_labelRewardValue: 8", s);
+		Assert.Contains("_labelFuleValue: 2\n", s);
+		Assert.Contains("_labelRewardValue: 8\n", s);
 		Assert.Equal(ERaceMode.BossMode, GameManager.Instance.M_nCurrentMode);
 		Assert.Equal(3, GameManager.Instance.M_DataManager.GetBossLestRace());
 		s = Click("OnClickBoss6", "OnClickButtonEndless");
 		Assert.Contains("_labelRaceModeName: ENDLESS MODE", s);
-		Assert.Contains("_labelFuleValue: 1", s);
+		Assert.Contains("_labelFuleValue: 1\n", s);
 		Assert.Contains("_labelRewardValue: 50", s);
 		Assert.Equal(ERaceMode.EndlessMode, GameManager.Instance.M_nCurrentMode);
 		Assert.Equal(EBossModeChildren.Boss6, GameManager.Instance.M_BossModeChildren);

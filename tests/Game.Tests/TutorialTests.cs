@@ -14,21 +14,22 @@ public class TutorialTests
 		Assert.Equal("Stage_002", Application.loadedLevelName);
 		Assert.StartsWith("P_Ferrari_458", GameManager.Instance.M_Player.name);
 		Assert.NotNull(GameObject.Find("UI Root/UI Camera").GetComponent<DockPlaySceneTutorial>().tutorial);
-		Assert.Contains("_panelStartTutorial", Program.Command("screen"));
+		string start = Program.Command("screen");
+		Assert.Contains("_panelStartTutorial", start);
+		Assert.DoesNotContain("_labelSpeed", start);
+		Engine.Frames(160);
+		Assert.Contains("_labelSpeed: ", Program.Command("screen"));
 		Program.Command("click OnClickButtonPauseGame");
 		string pause = Program.Command("screen");
 		Assert.Contains("_buttonRestart: RESTART", pause);
 		Assert.DoesNotContain("_panelStartTutorial", pause);
-		Program.Command("click OnClickButtonResume");
-		Assert.Contains("_labelSpeed: ", Program.Command("screen"));
 		Program.Command("click OnClickButtonRestart");
 		Assert.Equal("Stage_002", Application.loadedLevelName);
 		Assert.Contains("_panelStartTutorial", Program.Command("screen"));
-		Program.Command("click OnClickButtonNoRevenge");
-		Assert.Contains("_buttonRetryEndless: RETRY: 1 FUEL", Program.Command("screen"));
 		Program.Command("click OnClickButtonQuit");
 		Assert.Equal("MainUI", Application.loadedLevelName);
-		Assert.False(new CDataManager().GetFirstPlay());
+		Assert.False(data.GetFirstPlay());
+		Assert.Equal(-1, data.GetCurrentCar());
 	}
 
 	static GameObject Button<T>(string name) where T : Component

@@ -55,7 +55,6 @@ public class OpenIABManager : MonoBehaviour
 
     void purchaseSucceededEvent(OnePF.Purchase purchase)
     {
-        if (instance != this) return;
         ProductType type = (ProductType)Enum.Parse(typeof(ProductType), purchase.Sku, true);
         if (m_isShop)
         {
