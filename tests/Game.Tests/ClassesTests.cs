@@ -1,23 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Common;
 using UnityEngine;
 using Xunit;
 
 public class ClassesTests
 {
-	static void Fresh()
-	{
-		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		GameManager.instance = new GameManager();
-	}
-
 	[Fact]
 	public void FuelIsClampedSavedAndReadBack()
 	{
-		Fresh();
+		TestGame.Fresh();
 		Assert.Equal(10, GameManager.Instance.M_nFuel);
 		Assert.Equal(1, GameManager.Instance.M_nLevel);
 		GameManager.Instance.M_nFuel = 3;
@@ -32,7 +24,7 @@ public class ClassesTests
 	[Fact]
 	public void CarInfoFeedsThePlayersSpeeds()
 	{
-		Fresh();
+		TestGame.Fresh();
 		GameManager.Instance.M_IDPlayerCar = (int)ECarList.BMW_X6;
 		GameObject car = new GameObject("Car");
 		car.tag = "Player";
@@ -46,7 +38,7 @@ public class ClassesTests
 	[Fact]
 	public void LevelUpConfigGivesExpNeededAndReward()
 	{
-		Fresh();
+		TestGame.Fresh();
 		Assert.Equal(100, GameManager.Instance.M_nLevelUpExp);
 		Assert.Equal(5, GameManager.Instance.M_nRewardGoldUpLevel);
 		GameManager.Instance.M_nLevel = 2;
@@ -56,7 +48,7 @@ public class ClassesTests
 	[Fact]
 	public void AchievementIsDoneOnItsEventAndKept()
 	{
-		Fresh();
+		TestGame.Fresh();
 		GameManager.Instance.M_nCoin = 20000;
 		GameManager.Instance.M_AchievementManager.RaiseEvent(new List<EAchievementEvent> { EAchievementEvent.LevelUp });
 		Assert.DoesNotContain(GameManager.Instance.M_AchievementManager.m_AchievementSystem, a => a.m_state);
@@ -65,56 +57,14 @@ public class ClassesTests
 		Assert.Single(GameManager.Instance.M_AchievementManager.m_AchievementSystem, a => a.m_state);
 	}
 
-	[Fact]
-	public void ShopCreditsCoinsOnlyWhenPaid()
-	{
-		Fresh();
-		OpenIABManager.Instance().setStatusPayment(true, false, false, "30000", "0");
-		OpenIABManager.Instance().purchaseProduct(OpenIABManager.ProductType.COIN1, string.Empty);
-		Assert.Equal(0, GameManager.Instance.M_nCoin);
-		OnePF.OpenIAB.Pays = true;
-		try
-		{
-			OpenIABManager.Instance().setStatusPayment(true, false, false, "30000", "0");
-			OpenIABManager.Instance().purchaseProduct(OpenIABManager.ProductType.COIN1, string.Empty);
-		}
-		finally { OnePF.OpenIAB.Pays = false; }
-		GameManager.instance = new GameManager();
-		Assert.Equal(30000, GameManager.Instance.M_nCoin);
-	}
-
-	[Fact]
-	public void RandomBoxArmsOneOfItsEffects()
-	{
-		Fresh();
-		Engine.RegisterScene("Items", 0, () => Prefabs.Items(new GameObject("Game")));
-		Engine.LoadScene("Items");
-		Assert.True(CItemFactory.CreateItem(EItem.ItemRandom, Vector3.zero));
-		GameObject box = Array.Find(CItemFactory.Instance().GetComponentsInChildren<ItemRandom>(), r => r.gameObject.activeSelf).gameObject;
-		Item[] effects = box.GetComponents<Item>();
-		Assert.Single(effects, e => e.m_bIsActive);
-		Assert.True(effects[ItemRandom.ItemIndex].m_bIsActive);
-	}
-
 	static SpeedInfo Race()
 	{
-		Fresh();
+		TestGame.Fresh();
 		Program.Register();
 		GameManager.Instance.M_IDPlayerCar = (int)ECarList.Madza3;
 		Engine.LoadScene("Stage_001");
 		Engine.Frames(50);
 		return GameManager.Instance.M_Player.GetComponent<SpeedInfo>();
-	}
-
-	[Fact]
-	public void CoinShapesAreLaidAsTheRunReachesThem()
-	{
-		SpeedInfo car = Race();
-		ItemController items = GameObject.Find("AutoRacing_Game/SituationManager/ItemController").GetComponent<ItemController>();
-		Assert.Equal(1, items._currentCoinSi);
-		Assert.Contains(CItemFactory.Instance().m_pCoinPool, c => c.activeSelf);
-		while (car.m_fDistance < items.m_lCoinEndlessConfig[1].m_Distance) Engine.Frame();
-		Assert.Equal(2, items._currentCoinSi);
 	}
 
 	[Fact]

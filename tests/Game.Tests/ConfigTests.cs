@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,9 +6,7 @@ public class ConfigTests
 	[Fact]
 	public void ShippedConfigsReadBackThroughGameManager()
 	{
-		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		GameManager.instance = new GameManager();
+		TestGame.Fresh();
 		GameManager g = GameManager.Instance;
 
 		Assert.Equal(new[] { 0, 2000, 5000, 10000, 18000, 30000, 50000 }, g.M_CarInfo.m_pListCar.ConvertAll(c => c.pricecoin));

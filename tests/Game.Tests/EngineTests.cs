@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,8 +6,7 @@ public class EngineTests
 	[Fact]
 	public void LoadingSceneOpensTheRaceAfterThreeSeconds()
 	{
-		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		TestGame.Fresh();
 		Engine.RegisterScene("Loading", 0, () => new GameObject("Loading").AddComponent<LoadingGame>());
 		Engine.RegisterScene("Stage_001", 1, () => new GameObject("Race"));
 		Engine.LoadScene(0);

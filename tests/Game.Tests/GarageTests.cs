@@ -11,48 +11,40 @@ public class GarageTests
 		return GameManager.Instance.M_DataManager;
 	}
 
-	static string Click(params string[] names)
-	{
-		foreach (string n in names) Assert.Equal("", Program.Command("click " + n));
-		return Program.Command("screen");
-	}
-
-	static DockMenu Dock { get { return GameObject.Find("UI Root/UI Camera").GetComponent<DockMenu>(); } }
-
 	[Fact]
 	public void BrowsingShowsEachCarsModelStatsPricesAndColours()
 	{
 		CDataManager data = Menu(0, 2);
 		data.SetLevelUpgradePath(2, "Madza_Engine");
-		Assert.Contains("_lbNormalSpeedValue: 132", Click("OnClickButtonGarage"));
-		string s = Click("OnClickButtonCarStore", "CarStore_BMW_X6");
+		Assert.Contains("_lbNormalSpeedValue: 132", TestGame.Click("OnClickButtonGarage"));
+		string s = TestGame.Click("OnClickButtonCarStore", "CarStore_BMW_X6");
 		Assert.Contains("_lbCarName: BMW X6", s);
 		Assert.Contains("_pgbMaxSpeedValue: 205/300", s);
 		Assert.Contains("_buttonGrageBuy: 2000", s);
 		Assert.Contains("_buttonGrageUnlockCar: 20", s);
 		Assert.True(GameObject.Find("ShowRoom/Center/BMW_X6").activeSelf);
-		Assert.Equal(new Color32(30, 60, 200, 255), Dock._buttonColor_1.NormalBackgroundColor);
-		s = Click("OnClickButtonBack");
+		Assert.Equal(new Color32(30, 60, 200, 255), TestGame.Menu._buttonColor_1.NormalBackgroundColor);
+		s = TestGame.Click("OnClickButtonBack");
 		Assert.Contains("_lbCarName: MAZDA 3", s);
 		Assert.DoesNotContain("CarStore_BMW_X6", s);
-		Assert.Contains("_lbCarName: TESLA ROADSTER", Click("OnClickChoiceCarRight"));
-		Assert.Contains("_lbCarName: MAZDA 3", Click("OnClickChoiceCarLeft"));
-		s = Click("OnClickButtonRaceMap");
+		Assert.Contains("_lbCarName: TESLA ROADSTER", TestGame.Click("OnClickChoiceCarRight"));
+		Assert.Contains("_lbCarName: MAZDA 3", TestGame.Click("OnClickChoiceCarLeft"));
+		s = TestGame.Click("OnClickButtonRaceMap");
 		Assert.Contains("_panelRaceMap", s);
 		Assert.DoesNotContain("_lbCarName", s);
-		Assert.False(Dock._objectShowRoom.activeSelf);
+		Assert.False(TestGame.Menu._objectShowRoom.activeSelf);
 	}
 
 	[Fact]
 	public void BuyingWithCoinsNeedsTheBossBeatenAndTheCoins()
 	{
 		CDataManager data = Menu(0);
-		Assert.Contains("YOU NEED TO WIN BOSS MAZDA 3 TO UNLOCK", Click("OnClickButtonGarage", "OnClickButtonCarStore", "CarStore_BMW_X6", "OnClickButtonGarageBuyByCoin"));
+		Assert.Contains("YOU NEED TO WIN BOSS MAZDA 3 TO UNLOCK", TestGame.Click("OnClickButtonGarage", "OnClickButtonCarStore", "CarStore_BMW_X6", "OnClickButtonGarageBuyByCoin"));
 		GameManager.Instance.M_nBossLevel = 1;
 		GameManager.Instance.M_nCoin = 1999;
-		Assert.Contains("_panelPopupNotEnough_Gold_Cash", Click("OnClickButtonGarageBuyByCoin"));
+		Assert.Contains("_panelPopupNotEnough_Gold_Cash", TestGame.Click("OnClickButtonGarageBuyByCoin"));
 		GameManager.Instance.M_nCoin = 2500;
-		Assert.Contains("CONGRATULATION ! BMW X6 IS YOURS NOW !", Click("OnClickButtonGarageBuyByCoin"));
+		Assert.Contains("CONGRATULATION ! BMW X6 IS YOURS NOW !", TestGame.Click("OnClickButtonGarageBuyByCoin"));
 		Assert.Equal(500, data.GetCoin());
 		Assert.True(data.IsItemBuying("1"));
 		Assert.Equal(1, data.GetCurrentCar());
@@ -63,9 +55,9 @@ public class GarageTests
 	{
 		CDataManager data = Menu(0);
 		GameManager.Instance.M_nGold = 49;
-		Assert.Contains("_panelPopupNotEnough_Gold_Cash", Click("OnClickButtonGarage", "OnClickButtonCarStore", "CarStore_Tesla_Roadter", "OnClickButtonGarageBuyByGold"));
+		Assert.Contains("_panelPopupNotEnough_Gold_Cash", TestGame.Click("OnClickButtonGarage", "OnClickButtonCarStore", "CarStore_Tesla_Roadter", "OnClickButtonGarageBuyByGold"));
 		GameManager.Instance.M_nGold = 60;
-		Assert.Contains("CONGRATULATION ! TESLA ROADSTER IS YOURS NOW !", Click("OnClickButtonGarageBuyByGold"));
+		Assert.Contains("CONGRATULATION ! TESLA ROADSTER IS YOURS NOW !", TestGame.Click("OnClickButtonGarageBuyByGold"));
 		Assert.Equal(10, data.GetGold());
 		Assert.True(data.IsItemBuying("2"));
 		Assert.Equal(2, data.GetCurrentCar());
@@ -75,7 +67,7 @@ public class GarageTests
 	public void ChoosingAnOwnedCarMakesItTheRaceCar()
 	{
 		CDataManager data = Menu(0, 1);
-		Click("MyCar_BMW_X6 SelectedCar");
+		TestGame.Click("MyCar_BMW_X6 SelectedCar");
 		Assert.Equal(1, data.GetCurrentCar());
 		Assert.False(GameObject.Find("MyCar_BMW_X6").GetComponent<dfButton>().IsEnabled);
 		Assert.True(GameObject.Find("MyCar_Madza3").GetComponent<dfButton>().IsEnabled);
@@ -85,7 +77,7 @@ public class GarageTests
 	public void PaintIsSavedAndTheRaceCarWearsIt()
 	{
 		CDataManager data = Menu(0);
-		Click("OnClickButtonGarage", "OnClickButtonCarStore", "OnClickButtonColor_2");
+		TestGame.Click("OnClickButtonGarage", "OnClickButtonCarStore", "OnClickButtonColor_2");
 		Color blue = new Color32(30, 60, 200, 255);
 		Assert.Equal(blue, GameObject.Find("ShowRoom/Center/Mazda3/Body").GetComponent<Renderer>().materials[0].GetColor("_CarPaint"));
 		Assert.Equal(ECarPaint.color2, data.GetMazdaColor());
@@ -99,21 +91,21 @@ public class GarageTests
 	{
 		CDataManager data = Menu(0);
 		GameManager.Instance.M_nCoin = 250;
-		string s = Click("OnClickButtonGarage", "OnClickButtonShopUpgrade", "Upgrade_Engine");
+		string s = TestGame.Click("OnClickButtonGarage", "OnClickButtonShopUpgrade", "Upgrade_Engine");
 		Assert.Contains("_buttonGrageUpgrade: UPGRADE", s);
 		Assert.Contains("_btPriceCoin: 100", s);
 		Assert.Contains("INCREASE NORMAL SPEED TO 131", s);
-		s = Click("OnClickButtonGarageUpgrade");
+		s = TestGame.Click("OnClickButtonGarageUpgrade");
 		Assert.Contains("_lbNormalSpeedValue: 131", s);
 		Assert.Equal(150, data.GetCoin());
 		Assert.Equal(1, data.GetLevelUpgradePath("Madza_Engine"));
-		Assert.Contains("_panelPopupNotEnough_Gold_Cash", Click("OnClickButtonGarageUpgrade"));
+		Assert.Contains("_panelPopupNotEnough_Gold_Cash", TestGame.Click("OnClickButtonGarageUpgrade"));
 		Assert.Equal(1, data.GetLevelUpgradePath("Madza_Engine"));
 		data.SetLevelUpgradePath(4, "Madza_Engine");
 		GameManager.Instance.M_nGold = 6;
-		Assert.Contains("_btPriceCoin: 5", Click("Upgrade_Engine"));
-		Assert.Equal("Gold", Dock._spriteCoinGoldUpgrade.SpriteName);
-		Assert.Contains("_buttonGrageUpgrade: MAX UPGRADE", Click("OnClickButtonGarageUpgrade", "OnClickButtonGarageUpgrade"));
+		Assert.Contains("_btPriceCoin: 5", TestGame.Click("Upgrade_Engine"));
+		Assert.Equal("Gold", TestGame.Menu._spriteCoinGoldUpgrade.SpriteName);
+		Assert.Contains("_buttonGrageUpgrade: MAX UPGRADE", TestGame.Click("OnClickButtonGarageUpgrade", "OnClickButtonGarageUpgrade"));
 		Assert.Equal(5, data.GetLevelUpgradePath("Madza_Engine"));
 		Assert.Equal(1, data.GetGold());
 	}
@@ -122,13 +114,13 @@ public class GarageTests
 	public void FreeCameraHidesTheMenuAndTurnsAndZoomsOnInput()
 	{
 		Menu(0);
-		Click("OnClickButtonGarage", "OnClickButtonCarStore");
-		string s = Click("OnClickButtonFreeCamera");
+		TestGame.Click("OnClickButtonGarage", "OnClickButtonCarStore");
+		string s = TestGame.Click("OnClickButtonFreeCamera");
 		Assert.DoesNotContain("PanelMain", s);
 		Assert.DoesNotContain("_lbCarName", s);
 		Assert.Contains("_buttonFreeCameraOut", s);
 		Assert.Contains("_buttonColor_1_Out", s);
-		Transform cam = Dock._objectShowRoomCamera.transform, center = GameObject.Find("ShowRoom/Center").transform;
+		Transform cam = TestGame.Menu._objectShowRoomCamera.transform, center = GameObject.Find("ShowRoom/Center").transform;
 		float yaw = center.localEulerAngles.y;
 		Program.Command("key A");
 		Assert.True(center.localEulerAngles.y > yaw);

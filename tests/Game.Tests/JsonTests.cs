@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,8 +7,7 @@ public class JsonTests
 	[Fact]
 	public void LeaderboardReplyIsReadAndAnUnreadableOneLeavesItEmpty()
 	{
-		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		TestGame.Fresh();
 		FBResult reply = null;
 		FB.Login("publish_actions");
 		string id = FB.UserId;

@@ -6,14 +6,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static DockMenu Dock { get { return GameObject.Find("UI Root/UI Camera").GetComponent<DockMenu>(); } }
-
-	static string Click(params string[] names)
-	{
-		foreach (string n in names) Assert.Equal("", Program.Command(n.StartsWith("key ") ? n : "click " + n));
-		return Program.Command("screen");
-	}
-
 	[Fact]
 	public void ReturningPlayerStartsInTheMenuWithTheSavedStatusAndFuelBack()
 	{
@@ -41,9 +33,9 @@ public class MenuTests
 		Assert.DoesNotContain("_panelMyCar_1", s);
 		Assert.Equal(5, data.GetFuel());
 		Assert.False(GameObject.Find("MyCar_Madza3").GetComponent<dfButton>().IsEnabled);
-		Assert.True(Dock._buttonBoss[2].IsEnabled);
-		Assert.False(Dock._buttonBoss[3].IsEnabled);
-		Assert.Equal("LAMBORGHINI REVENTON", Dock._listGarageCarButton[6].Text);
+		Assert.True(TestGame.Menu._buttonBoss[2].IsEnabled);
+		Assert.False(TestGame.Menu._buttonBoss[3].IsEnabled);
+		Assert.Equal("LAMBORGHINI REVENTON", TestGame.Menu._listGarageCarButton[6].Text);
 	}
 
 	[Fact]
@@ -70,16 +62,16 @@ public class MenuTests
 		CDataManager data = GameManager.Instance.M_DataManager;
 		GameManager.Instance.M_nFuel = 2;
 		GameManager.Instance.M_nGold = 3;
-		Assert.Contains("_panelPopupNotEnoughFuel", Click("OnClickButtonRefill"));
-		string s = Click("OnclickButtonPopupFillNow");
+		Assert.Contains("_panelPopupNotEnoughFuel", TestGame.Click("OnClickButtonRefill"));
+		string s = TestGame.Click("OnclickButtonPopupFillNow");
 		Assert.Contains("_labelGold: 1\n", s);
 		Assert.Contains("_spriteFuel_9: GasFull", s);
 		Assert.DoesNotContain("_panelPopup", s);
 		Assert.Equal(10, data.GetFuel());
 		Assert.Equal(1, data.GetGold());
-		Assert.Contains("_panelPopupNotEnough_Gold_Cash", Click("OnClickButtonRefill", "OnclickButtonPopupFillNow"));
+		Assert.Contains("_panelPopupNotEnough_Gold_Cash", TestGame.Click("OnClickButtonRefill", "OnclickButtonPopupFillNow"));
 		Assert.Equal(1, data.GetGold());
-		s = Click("OnClickButtonPopupGoToBank");
+		s = TestGame.Click("OnClickButtonPopupGoToBank");
 		Assert.Contains("_labelTitleCashShop: CASH SHOP", s);
 		Assert.DoesNotContain("_panelPopup", s);
 	}
@@ -88,18 +80,18 @@ public class MenuTests
 	public void OptionsFlipMusicSoundAndLanguageAndAreKept()
 	{
 		TestGame.Start("MainUI");
-		string s = Click("OnClickButtonOption");
+		string s = TestGame.Click("OnClickButtonOption");
 		Assert.Contains("_buttonMusicToggle: ON", s);
 		Assert.Contains("_buttonSoundToggle: ON", s);
-		s = Click("OnClickButtonMusic", "OnClickButtonSound");
+		s = TestGame.Click("OnClickButtonMusic", "OnClickButtonSound");
 		Assert.Contains("_buttonMusicToggle: OFF", s);
 		Assert.Contains("_buttonSoundToggle: OFF", s);
 		Assert.True(AudioController.GetCurrentMusic().paused);
 		Assert.Equal(0, AudioController.GetCategory("SFX").Volume);
 		dfLanguageManager lang = GameObject.Find("UI Root").GetComponent<dfLanguageManager>();
-		Click("OnClickButtonLanguage");
+		TestGame.Click("OnClickButtonLanguage");
 		Assert.Equal(dfLanguageCode.VI, lang.CurrentLanguage);
-		Click("OnClickButtonLanguage");
+		TestGame.Click("OnClickButtonLanguage");
 		Assert.Equal(dfLanguageCode.EN, lang.CurrentLanguage);
 
 		GameManager.instance = new GameManager();
@@ -107,10 +99,10 @@ public class MenuTests
 		Program.Command("load MainUI");
 		Engine.Frame();
 		Assert.Equal(0, AudioController.GetCategory("SFX").Volume);
-		s = Click("OnClickButtonOption");
+		s = TestGame.Click("OnClickButtonOption");
 		Assert.Contains("_buttonMusicToggle: OFF", s);
 		Assert.Contains("_buttonSoundToggle: OFF", s);
-		Assert.Contains("_buttonMusicToggle: ON", Click("OnClickButtonMusic"));
+		Assert.Contains("_buttonMusicToggle: ON", TestGame.Click("OnClickButtonMusic"));
 		Assert.False(AudioController.GetCurrentMusic().paused);
 		Assert.True(GameManager.Instance.M_DataManager.GetMusic());
 	}
@@ -119,17 +111,17 @@ public class MenuTests
 	public void ChoosingTheRaceShowsItsCostAndReward()
 	{
 		TestGame.Start("MainUI");
-		string s = Click("OnClickButtonBossBattle");
+		string s = TestGame.Click("OnClickButtonBossBattle");
 		Assert.Contains("_labelRaceModeName: BOSS BATTLE", s);
 		Assert.Contains("_labelMapDesc: Beat the boss car to the finish line", s);
 		Assert.Contains("_labelRewardValue: 2\n", s);
 		Assert.Contains("_buttonBoss_6", s);
-		s = Click("OnClickBoss3");
+		s = TestGame.Click("OnClickBoss3");
 		Assert.Contains("_labelFuleValue: 2\n", s);
 		Assert.Contains("_labelRewardValue: 8\n", s);
 		Assert.Equal(ERaceMode.BossMode, GameManager.Instance.M_nCurrentMode);
 		Assert.Equal(3, GameManager.Instance.M_DataManager.GetBossLestRace());
-		s = Click("OnClickBoss6", "OnClickButtonEndless");
+		s = TestGame.Click("OnClickBoss6", "OnClickButtonEndless");
 		Assert.Contains("_labelRaceModeName: ENDLESS MODE", s);
 		Assert.Contains("_labelFuleValue: 1\n", s);
 		Assert.Contains("_labelRewardValue: 50", s);
@@ -141,13 +133,13 @@ public class MenuTests
 	public void LetsRaceNeedsACarAndTheFuelThenLoadsTheRace()
 	{
 		TestGame.Start("MainUI", -1);
-		Assert.Contains("_panelPopupNoCar", Click("OnClickButtonLetsRace"));
+		Assert.Contains("_panelPopupNoCar", TestGame.Click("OnClickButtonLetsRace"));
 		GameManager.Instance.M_IDPlayerCar = 0;
 		GameManager.Instance.M_nFuel = 0;
-		Assert.Contains("_panelPopupNotEnoughFuel", Click("OnClickHideAllPopup", "OnClickButtonLetsRace"));
+		Assert.Contains("_panelPopupNotEnoughFuel", TestGame.Click("OnClickHideAllPopup", "OnClickButtonLetsRace"));
 		Assert.Equal("MainUI", Application.loadedLevelName);
 		GameManager.Instance.M_nFuel = 2;
-		Click("OnClickButtonBossBattle", "OnClickButtonLetsRace");
+		TestGame.Click("OnClickButtonBossBattle", "OnClickButtonLetsRace");
 		Engine.Frame();
 		Assert.Equal("Stage_001", Application.loadedLevelName);
 		Assert.Equal(1, GameManager.Instance.M_DataManager.GetFuel());
@@ -157,14 +149,14 @@ public class MenuTests
 	public void EscapeStepsBackAndQuitsFromTheMainMenu()
 	{
 		TestGame.Start("MainUI");
-		Click("OnClickButtonGarage", "OnClickButtonCarStore", "key Escape");
-		Assert.True(Dock._panelMainGarage.IsVisible);
-		Assert.False(Dock._panelMainGarageCarStore.IsVisible);
-		Assert.Contains("_panelRaceMap", Click("key Escape"));
+		TestGame.Click("OnClickButtonGarage", "OnClickButtonCarStore", "key Escape");
+		Assert.True(TestGame.Menu._panelMainGarage.IsVisible);
+		Assert.False(TestGame.Menu._panelMainGarageCarStore.IsVisible);
+		Assert.Contains("_panelRaceMap", TestGame.Click("key Escape"));
 		Assert.DoesNotContain("_panelPopupQuit", Program.Command("screen"));
-		Assert.Contains("_panelPopupQuit", Click("key Escape"));
+		Assert.Contains("_panelPopupQuit", TestGame.Click("key Escape"));
 		Assert.False(Engine.QuitRequested);
-		Click("OnClickButtonQuitYes");
+		TestGame.Click("OnClickButtonQuitYes");
 		Assert.True(Engine.QuitRequested);
 	}
 }

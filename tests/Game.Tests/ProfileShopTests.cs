@@ -4,27 +4,19 @@ using Xunit;
 
 public class ProfileShopTests
 {
-	static string Click(params string[] handlers)
-	{
-		foreach (string h in handlers) Assert.Equal("", Program.Command("click " + h));
-		return Program.Command("screen");
-	}
-
-	static DockMenu Menu { get { return GameObject.Find("MainMenu/UI Root/UI Camera").GetComponent<DockMenu>(); } }
-
 	[Fact]
 	public void ProfileShowsBossTimesEndlessRecordAndLogin()
 	{
 		TestGame.Start("MainUI");
 		GameManager.Instance.M_DataManager.SetBoss_BMW_HighScore(12345);
 		GameManager.Instance.M_DataManager.SetEndless_HighScore(4321);
-		string screen = Click("OnClickButtonProfile");
+		string screen = TestGame.Click("OnClickButtonProfile");
 		Assert.Contains("_labelBossHighScore_0: 00:00:00", screen);
 		Assert.Contains("_labelBossHighScore_1: 02:03:45", screen);
 		Assert.Contains("_labelEndlessHighScore: 4321M", screen);
 		Assert.Contains("_buttonLoginFacebook: LOGIN", screen);
 		FB.Login();
-		Assert.Contains("_buttonLoginFacebook: LOGOUT", Click("OnClickButtonProfile", "OnClickButtonProfile"));
+		Assert.Contains("_buttonLoginFacebook: LOGOUT", TestGame.Click("OnClickButtonProfile", "OnClickButtonProfile"));
 	}
 
 	[Fact]
@@ -32,18 +24,18 @@ public class ProfileShopTests
 	{
 		TestGame.Start("MainUI");
 		GameManager.Instance.M_nGold = 1000;
-		Click("OnClickButtonGarage", "OnClickButtonCarStore", "CarStore_BMW_X6 MyCarButton", "OnClickButtonGarageBuyByGold");
-		string screen = Click("OnClickButtonAchievement");
+		TestGame.Click("OnClickButtonGarage", "OnClickButtonCarStore", "CarStore_BMW_X6 MyCarButton", "OnClickButtonGarageBuyByGold");
+		string screen = TestGame.Click("OnClickButtonAchievement");
 		Assert.Contains("_LabelTitleAchievement: FIRST WHEELS", screen);
 		Assert.Contains("_LabelDecsAchievement: REACH LEVEL 10", screen);
-		Func<int, bool> done = i => Menu._PanelAchievements[i].GetComponent<UI_AchievementDetail>()._LabelDecsAchievement.Color.Equals((Color32)Color.red);
-		Assert.Equal(6, Menu._PanelAchievements.Count);
+		Func<int, bool> done = i => TestGame.Menu._PanelAchievements[i].GetComponent<UI_AchievementDetail>()._LabelDecsAchievement.Color.Equals((Color32)Color.red);
+		Assert.Equal(6, TestGame.Menu._PanelAchievements.Count);
 		Assert.True(done(2));
 		Assert.False(done(3));
 
 		GameManager.instance = new GameManager();
 		Engine.LoadScene("MainUI");
-		Click("OnClickButtonAchievement");
+		TestGame.Click("OnClickButtonAchievement");
 		Assert.True(done(2));
 		Assert.False(done(0));
 	}
@@ -52,12 +44,12 @@ public class ProfileShopTests
 	public void CashShopCreditsOnlyPaidPurchasesOnScreenAndSaved()
 	{
 		TestGame.Start("MainUI");
-		Assert.Contains("_labelTitleCashShop: GET MORE COIN", Click("OnClickButtonCashShop", "OnClickButtonCashShopCoin"));
-		Assert.Contains("_labelCoin: 0", Click("OnClickButtonCoin1", "OnClickButtonCoin6"));
-		Assert.Contains("_labelTitleCashShop: GET MORE GOLD", Click("OnClickButtonCloseTextureCenterLeft", "OnClickButtonCashShopGold"));
+		Assert.Contains("_labelTitleCashShop: GET MORE COIN", TestGame.Click("OnClickButtonCashShop", "OnClickButtonCashShopCoin"));
+		Assert.Contains("_labelCoin: 0", TestGame.Click("OnClickButtonCoin1", "OnClickButtonCoin6"));
+		Assert.Contains("_labelTitleCashShop: GET MORE GOLD", TestGame.Click("OnClickButtonCloseTextureCenterLeft", "OnClickButtonCashShopGold"));
 		OnePF.OpenIAB.Pays = true;
 		string screen;
-		try { screen = Click("OnClickButtonGold2", "OnClickButtonCashShopPack", "OnClickButtonPack6"); }
+		try { screen = TestGame.Click("OnClickButtonGold2", "OnClickButtonCashShopPack", "OnClickButtonPack6"); }
 		finally { OnePF.OpenIAB.Pays = false; }
 		Assert.Contains("_labelCoin: 1000000", screen);
 		Assert.Contains("_labelGold: 1050", screen);
@@ -71,15 +63,15 @@ public class ProfileShopTests
 	public void FacebookLoginShowsTheUserAndLogoutOrNoNetworkSaySo()
 	{
 		TestGame.Start("MainUI");
-		string screen = Click("OnClickButtonProfile", "OnClickButtonLoginFacebook");
+		string screen = TestGame.Click("OnClickButtonProfile", "OnClickButtonLoginFacebook");
 		Assert.True(FB.IsLoggedIn);
 		Assert.Contains("_labelUserName: " + (Environment.GetEnvironmentVariable("FB_LOCAL_USER") ?? "Local Player"), screen);
 		Assert.Contains("_buttonLoginFacebook: LOGOUT", screen);
 		Assert.Contains("WebSprite: http://graph.facebook.com/" + FB.UserId + "/picture", screen);
-		Assert.Contains("_buttonLoginFacebook: LOGIN", Click("OnClickButtonLoginFacebook"));
+		Assert.Contains("_buttonLoginFacebook: LOGIN", TestGame.Click("OnClickButtonLoginFacebook"));
 		Assert.False(FB.IsLoggedIn);
 		Application.internetReachability = NetworkReachability.NotReachable;
-		Assert.Contains("_labelPopupInfo: INTERNET NOT FOUND", Click("OnClickButtonLoginFacebook"));
+		Assert.Contains("_labelPopupInfo: INTERNET NOT FOUND", TestGame.Click("OnClickButtonLoginFacebook"));
 		Assert.False(FB.IsLoggedIn);
 	}
 
@@ -88,9 +80,9 @@ public class ProfileShopTests
 	{
 		TestGame.Start("MainUI");
 		int sent = FB.Posted.Count;
-		Assert.Contains("_labelPopupInfo: LOGIN NOT COMPLETED", Click("OnClickButtonProfile", "OnClickButtonInviteFacebook"));
+		Assert.Contains("_labelPopupInfo: LOGIN NOT COMPLETED", TestGame.Click("OnClickButtonProfile", "OnClickButtonInviteFacebook"));
 		Assert.Equal(sent, FB.Posted.Count);
-		Click("OnClickHideAllPopup", "OnClickButtonLoginFacebook", "OnClickButtonInviteFacebook");
+		TestGame.Click("OnClickHideAllPopup", "OnClickButtonLoginFacebook", "OnClickButtonInviteFacebook");
 		Assert.Equal(sent + 1, FB.Posted.Count);
 		Assert.Equal("apprequests", FB.Posted[sent]["kind"]);
 		Assert.Equal("Come to play with me!", FB.Posted[sent]["message"]);
@@ -100,9 +92,9 @@ public class ProfileShopTests
 	public void LeaderboardShowsThePostedScores()
 	{
 		TestGame.Start("MainUI");
-		Click("OnClickButtonProfile", "OnClickButtonLoginFacebook");
+		TestGame.Click("OnClickButtonProfile", "OnClickButtonLoginFacebook");
 		FacebookManager.Instance().callPostScore(9876);
-		string screen = Click("OnClickButtonLeaderboard");
+		string screen = TestGame.Click("OnClickButtonLeaderboard");
 		Assert.Contains("_labelLeaderboardName_0: " + FacebookManager.Instance().FullName, screen);
 		Assert.Contains("_labelLeaderboardValue_0: 9876", screen);
 	}

@@ -24,4 +24,13 @@ public static class TestGame
 		Engine.Frames(3);
 		return Program.Command("screen");
 	}
+
+	// clicks each handler (or runs a whole "key ..." command), none printing anything, then returns the screen
+	public static string Click(params string[] names)
+	{
+		foreach (string n in names) Xunit.Assert.Equal("", Program.Command(n.StartsWith("key ") ? n : "click " + n));
+		return Program.Command("screen");
+	}
+
+	public static DockMenu Menu { get { return GameObject.Find("MainMenu/UI Root/UI Camera").GetComponent<DockMenu>(); } }
 }
