@@ -29,7 +29,7 @@ public class dfLabel : dfControl
 
 public class dfButton : dfControl
 {
-	public enum ButtonState { Default, Focus, Hover, Pressed, Disabled }
+	public enum ButtonState { Default, Focus, Disabled }
 
 	public string Text = "";
 	public string BackgroundSprite, HoverSprite, FocusSprite;

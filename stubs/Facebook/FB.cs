@@ -42,7 +42,7 @@ public static class FB
 	public static string UserId { get { return s_name == null ? "" : BitConverter.ToUInt64(MD5.HashData(Encoding.UTF8.GetBytes(s_name)), 0).ToString(); } }
 	public static string AccessToken { get { return s_name == null ? "" : "local-" + UserId; } }
 
-	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
+	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
 	{
 		if (onInitComplete != null) onInitComplete();
 	}

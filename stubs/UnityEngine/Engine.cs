@@ -14,7 +14,6 @@ namespace UnityEngine
 		static HashSet<object> s_PendingSet = new HashSet<object>(ReferenceEqualityComparer.Instance);
 		static int s_Defer, s_PrefabBuild;
 		static List<Object> s_DestroyQueue = new List<Object>();
-		static List<KeyValuePair<double, Object>> s_Delayed = new List<KeyValuePair<double, Object>>();
 		static Dictionary<string, KeyValuePair<int, Action>> s_Scenes = new Dictionary<string, KeyValuePair<int, Action>>();
 		static Dictionary<string, Func<GameObject>> s_PrefabBuilders = new Dictionary<string, Func<GameObject>>();
 		static Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>();
@@ -37,7 +36,7 @@ namespace UnityEngine
 			foreach (GameObject go in s_Objects.ToArray()) if (!go.m_Destroyed && go.transform.m_Parent == null) DestroyNow(go);
 			s_Objects.Clear(); s_Behaviours.Clear(); s_Pending.Clear(); s_PendingSet.Clear();
 			s_Defer = s_PrefabBuild = 0;
-			s_DestroyQueue.Clear(); s_Delayed.Clear(); s_Scenes.Clear(); s_PrefabBuilders.Clear(); s_Prefabs.Clear();
+			s_DestroyQueue.Clear(); s_Scenes.Clear(); s_PrefabBuilders.Clear(); s_Prefabs.Clear();
 			s_Coroutines.Clear(); s_Invokes.Clear(); s_PendingLoad = null; s_PendingOps.Clear();
 			s_FixedAcc = 0; s_Frame = 0;
 			PointerTarget = null; QuitRequested = false;
@@ -93,8 +92,6 @@ namespace UnityEngine
 			foreach (Invocation inv in s_Invokes.ToArray())
 				if (inv.at <= Time.s_Time + 1e-6 && s_Invokes.Remove(inv) && inv.owner != null) Call(inv.owner, inv.method, null, false);
 			foreach (MonoBehaviour b in Running()) if (Runs(b)) Call(b, "LateUpdate", null, true);
-			foreach (KeyValuePair<double, Object> d in s_Delayed.ToArray())
-				if (d.Key <= Time.s_Time + 1e-6) { s_Delayed.Remove(d); s_DestroyQueue.Add(d.Value); }
 			while (s_DestroyQueue.Count > 0)
 			{
 				Object o = s_DestroyQueue[0];
@@ -108,7 +105,7 @@ namespace UnityEngine
 				List<AsyncOperation> ops = new List<AsyncOperation>(s_PendingOps);
 				s_PendingLoad = null; s_PendingOps.Clear();
 				LoadScene(name);
-				foreach (AsyncOperation op in ops) { op.isDone = true; op.progress = 1f; }
+				foreach (AsyncOperation op in ops) op.isDone = true;
 			}
 		}
 		public static void Frames(int n) { for (int i = 0; i < n && !QuitRequested; i++) Frame(); }
@@ -303,11 +300,9 @@ namespace UnityEngine
 		}
 		internal static void CancelInvoke(MonoBehaviour owner) { s_Invokes.RemoveAll(i => i.owner == (object)owner); }
 
-		internal static void Destroy(Object o, float t)
+		internal static void Destroy(Object o)
 		{
-			if (o == null) return;
-			if (t > 0) s_Delayed.Add(new KeyValuePair<double, Object>(Time.s_Time + t, o));
-			else s_DestroyQueue.Add(o);
+			if (o != null) s_DestroyQueue.Add(o);
 		}
 
 		static void DestroyNow(Object o)
@@ -381,7 +376,6 @@ namespace UnityEngine
 			map[src] = go; map[src.transform] = go.transform;
 			go.transform.localPosition = src.transform.localPosition;
 			go.transform.localRotation = src.transform.localRotation;
-			go.transform.localScale = src.transform.localScale;
 			if (parent != null) { go.transform.m_Parent = parent; parent.m_Children.Add(go.transform); }
 			foreach (Component c in src.m_Components)
 			{

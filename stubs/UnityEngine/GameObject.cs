@@ -11,7 +11,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			m_Name = name;
@@ -53,18 +52,17 @@ namespace UnityEngine
 			T[] all = GetComponentsInChildren<T>();
 			return all.Length > 0 ? all[0] : default(T);
 		}
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> r = new List<T>();
-			Collect(this, r, includeInactive);
+			Collect(this, r);
 			return r.ToArray();
 		}
-		static void Collect<T>(GameObject go, List<T> r, bool includeInactive)
+		static void Collect<T>(GameObject go, List<T> r)
 		{
 			r.AddRange(go.GetComponents<T>());
 			foreach (Transform t in go.transform.m_Children)
-				if (includeInactive || t.gameObject.m_ActiveSelf) Collect(t.gameObject, r, includeInactive);
+				if (t.gameObject.m_ActiveSelf) Collect(t.gameObject, r);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -72,8 +70,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(this, methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, options); }
 
 		public static GameObject Find(string name)
 		{

@@ -9,27 +9,23 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static float time { get { return (float)s_Time; } }
 		public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
-		public static int frameCount { get { return Engine.s_Frame; } }
 		internal static void Reset() { s_Time = s_Unscaled = 0; deltaTime = 0; fixedDeltaTime = 0.02f; timeScale = 1f; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		Escape = 27,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Mouse0 = 323
+		UpArrow = 273, DownArrow, RightArrow, LeftArrow
 	}
 
 	public static class Input
@@ -44,7 +40,6 @@ namespace UnityEngine
 		public static bool multiTouchEnabled = true;
 
 		public static bool GetKey(KeyCode k) { return s_Held.Contains(k) || s_Up.Contains(k) && s_Down.Contains(k); }
-		public static bool GetKeyDown(KeyCode k) { return s_Down.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return s_Up.Contains(k); }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && s_MouseUp; }
 		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
@@ -59,12 +54,12 @@ namespace UnityEngine
 		internal static void AddTouch(Vector2 position, TouchPhase phase)
 		{
 			Touch t = new Touch();
-			t.fingerId = s_TouchNext.Count;
+			int id = s_TouchNext.Count;
 			t.position = position;
 			t.phase = phase;
 			Vector2 last;
-			if (phase != TouchPhase.Began && s_LastTouch.TryGetValue(t.fingerId, out last)) t.deltaPosition = position - last;
-			s_LastTouch[t.fingerId] = position;
+			if (phase != TouchPhase.Began && s_LastTouch.TryGetValue(id, out last)) t.deltaPosition = position - last;
+			s_LastTouch[id] = position;
 			s_TouchNext.Add(t);
 			mousePosition = position;
 		}
@@ -80,7 +75,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			EndFrame(); s_Held.Clear(); s_DownNext.Clear(); s_UpNext.Clear(); s_TouchNext.Clear(); s_LastTouch.Clear();
-			s_MouseUpNext = false; mousePosition = Vector3.zero; multiTouchEnabled = true;
+			s_MouseUpNext = false; mousePosition = Vector3.zero;
 		}
 	}
 

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 		public Rigidbody attachedRigidbody
 		{
@@ -21,14 +20,11 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -37,16 +33,13 @@ namespace UnityEngine
 		static HashSet<long> s_Contacts = new HashSet<long>();
 		static Dictionary<long, KeyValuePair<Collider, Collider>> s_Pairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
 			Collider c = Engine.PointerTarget;
 			if (!Live(c)) return false;
 			hitInfo.collider = c;
-			hitInfo.point = c.transform.position + c.center;
-			hitInfo.distance = Vector3.Distance(ray.origin, hitInfo.point);
-			return hitInfo.distance <= distance;
+			return true;
 		}
 
 		internal static void Reset() { s_Contacts.Clear(); s_Pairs.Clear(); }
@@ -64,7 +57,7 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++)
 			{
 				Collider c = all[i];
-				Vector3 p = c.transform.position + c.center, h = Vector3.Scale(c.size, c.transform.lossyScale) / 2;
+				Vector3 p = c.transform.position, h = c.size / 2;
 				h = new Vector3(Mathf.Abs(h.x), Mathf.Abs(h.y), Mathf.Abs(h.z));
 				lo[i] = p - h; hi[i] = p + h;
 				body[i] = c.attachedRigidbody;

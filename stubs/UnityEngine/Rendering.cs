@@ -10,8 +10,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-		public Material() { }
-		public Material(Material source) { m_Name = source.m_Name; m_Values = new Dictionary<string, object>(source.m_Values); }
 		public void SetColor(string name, Color value) { m_Values[name] = value; }
 		public Color GetColor(string name) { object v; return m_Values.TryGetValue(name, out v) && v is Color ? (Color)v : Color.white; }
 		public void SetTexture(string name, Texture value) { m_Values[name] = value; }
@@ -21,7 +19,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public bool castShadows = true;
 		public Material[] materials = new Material[0];
 		public Material material
@@ -52,25 +49,17 @@ namespace UnityEngine
 		}
 		public Matrix4x4 projectionMatrix
 		{
-			get { return m_Projection ?? Matrix4x4.Perspective(fieldOfView, (float)Screen.width / Screen.height, nearClipPlane, farClipPlane); }
+			get { return m_Projection ?? Matrix4x4.Perspective(fieldOfView, (float)Screen.width / Screen.height); }
 			set { m_Projection = value; }
 		}
 		public void ResetProjectionMatrix() { m_Projection = null; }
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			float t = Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
-			Vector3 d = new Vector3((position.x / Screen.width * 2 - 1) * t * Screen.width / Screen.height, (position.y / Screen.height * 2 - 1) * t, 1);
-			return new Ray(transform.position, transform.rotation * d);
-		}
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
 	}
 
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
-		public void SetBool(string name, bool value) { m_Params[name] = value; }
-		public bool GetBool(string name) { object v; return m_Params.TryGetValue(name, out v) && v is bool && (bool)v; }
-		public void SetInteger(string name, int value) { m_Params[name] = value; }
-		public int GetInteger(string name) { object v; return m_Params.TryGetValue(name, out v) && v is int ? (int)v : 0; }
+		public void SetBool(string name, bool value) { }
+		public void SetInteger(string name, int value) { }
 	}
 
 	public class ParticleSystem : Component
