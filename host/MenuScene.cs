@@ -27,6 +27,9 @@ public static class MenuScene
 	};
 	const string Hidden = "_panelBossBattleMode _panelGarage _panelMainGarage _panelMainGarageCarStore _panelMainGarageCarUpgrade _panelCarUpgrade _panelOption _panelLeaderboard _panelProfile _panelCashShop _panelAchievement _panelPopup _panelPopupInfo _panelPopupNoCar _panelPopupNotEnough_Gold_Cash _panelPopupNotEnoughFuel _panelPopupQuit _textureSpriteCenterLeft _buttonFreeCameraIn _buttonFreeCameraOut _buttonColor_1 _buttonColor_2 _buttonColor_3 _buttonColor_4 _buttonColor_5 _buttonColor_1_Out _buttonColor_2_Out _buttonColor_3_Out _buttonColor_4_Out _buttonColor_5_Out";
 
+	// handler name -> the button whose click the scene binds to it (a disabled button takes no click)
+	public static readonly Dictionary<string, dfControl> Clicks = new Dictionary<string, dfControl>();
+
 	public static void Register()
 	{
 		Engine.RegisterScene("MainUI", 1, BuildMenu);
@@ -52,6 +55,7 @@ public static class MenuScene
 			string[] p = line.Split(':');
 			Build.Bind(m, p[0] == "" ? uiRoot : Field(m, p[0]), p[1]);
 		}
+		for (int i = 0; i < 7; i++) Clicks["OnClickBoss" + i] = m._buttonBoss[i];
 
 		m._listGarageCarButton = new List<dfLabel>();
 		m._panelMyCar = new List<dfPanel>();

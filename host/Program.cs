@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Usage = "commands: click NAME [METHOD] | key NAME | touch PATH | frames N | screen | load SCENE | quit";
+	const string Usage = "commands: click NAME [METHOD] | background | key NAME | touch PATH | frames N | screen | load SCENE | quit";
 	const int Hold = 10; // frames a key or touch is held, as a player's tap lasts
 
 	public static void Main(string[] args)
@@ -36,6 +36,7 @@ public static class Program
 		{
 			case "": case "quit": return "";
 			case "click": if (arg == null) break; return Click(arg, a.Length > 2 ? a[2] : null);
+			case "background": Engine.ApplicationPause(true); Engine.ApplicationPause(false); Engine.Frame(); return "";
 			case "key":
 				if (arg == null || !Enum.TryParse(arg, true, out k)) break;
 				Engine.KeyDown(k); Engine.Frames(Hold); Engine.KeyUp(k); Engine.Frame();
@@ -56,8 +57,10 @@ public static class Program
 		GameObject cam = GameObject.Find("UI Root/UI Camera");
 		MonoBehaviour ui = cam == null ? null : (MonoBehaviour)cam.GetComponent<DockMenu>() ?? (MonoBehaviour)cam.GetComponent<DockPlayScene>() ?? cam.GetComponent<DockPlaySceneTutorial>();
 		object target = ui;
+		dfControl c = null;
 		MethodInfo m = ui == null || method != null ? null : ui.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
-		if (m == null)
+		if (m != null) MenuScene.Clicks.TryGetValue(name, out c);
+		else
 		{
 			GameObject go = GameObject.Find(name);
 			if (go == null) return "no " + name;
@@ -69,7 +72,9 @@ public static class Program
 				if (m != null) { target = b; break; }
 			}
 			if (m == null) return "no " + (method ?? "handler") + " on " + name;
+			c = go.GetComponent<dfControl>();
 		}
+		if (c != null && !c.IsEnabled) return name + " is disabled";
 		try { m.Invoke(target, null); }
 		catch (TargetInvocationException e) { Engine.Frame(); return (e.InnerException ?? e).ToString(); }
 		Engine.Frame();

@@ -26,7 +26,7 @@ public class dfGUIManager : MonoBehaviour
 		if (!t.gameObject.activeSelf) return;
 		dfControl c = t.GetComponent<dfControl>();
 		if (c != null && !c.IsVisible) return;
-		if (c != null) sb.AppendLine(c.ScreenText == null ? t.name : t.name + ": " + c.ScreenText);
+		if (c != null) sb.AppendLine((c.ScreenText == null ? t.name : t.name + ": " + c.ScreenText) + (c.IsEnabled ? "" : " (disabled)"));
 		foreach (Transform child in t.m_Children) List(child, sb);
 	}
 }

@@ -114,6 +114,8 @@ namespace UnityEngine
 		public static void KeyUp(KeyCode k) { Input.Press(k, false); }
 		public static void Touch(Vector2 position, TouchPhase phase) { Input.AddTouch(position, phase); }
 		public static void MouseUp(Vector2 position) { Input.AddMouseUp(position); }
+		// the app sent to the background (true) or back (false): OnApplicationPause on every active script
+		public static void ApplicationPause(bool pause) { foreach (GameObject go in s_Objects.ToArray()) SendMessage(go, "OnApplicationPause", pause, SendMessageOptions.DontRequireReceiver); }
 
 		internal static void RequestLoad(string name, AsyncOperation op)
 		{

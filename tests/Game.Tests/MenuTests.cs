@@ -108,25 +108,35 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void ChoosingTheRaceShowsItsCostAndReward()
+	public void ChoosingTheRaceShowsItsCostAndRewardAndOnlyTheUnlockedBosses()
 	{
-		TestGame.Start("MainUI");
+		TestGame.Start("MainUI", 6);
 		string s = TestGame.Click("OnClickButtonBossBattle");
 		Assert.Contains("_labelRaceModeName: BOSS BATTLE", s);
 		Assert.Contains("_labelMapDesc: Beat the boss car to the finish line", s);
 		Assert.Contains("_labelRewardValue: 2\n", s);
-		Assert.Contains("_buttonBoss_6", s);
-		s = TestGame.Click("OnClickBoss3");
-		Assert.Contains("_labelFuleValue: 2\n", s);
-		Assert.Contains("_labelRewardValue: 8\n", s);
+		Assert.Contains("_buttonBoss_1:  (disabled)", s);
+		Assert.Equal("OnClickBoss1 is disabled", Program.Command("click OnClickBoss1"));
+		Assert.Contains("_labelRewardValue: 2\n", Program.Command("screen"));
+		// boss 0 beaten (no traffic) unlocks boss 1
+		TestGame.Click("OnClickBoss0", "OnClickButtonLetsRace");
+		Engine.Frames(2);
+		GameObject.Find("EnemyController").SetActive(false);
+		for (int i = 0; i < 800 && !Program.Command("screen").Contains("_panelResultBoss"); i++) Engine.Frames(10);
+		TestGame.Click("OnClickButtonContinue");
+		Engine.Frames(2);
+		s = TestGame.Click("OnClickBoss1");
+		Assert.Contains("_labelRewardValue: 3\n", s);
+		Assert.Contains("_buttonBoss_2:  (disabled)", s);
 		Assert.Equal(ERaceMode.BossMode, GameManager.Instance.M_nCurrentMode);
-		Assert.Equal(3, GameManager.Instance.M_DataManager.GetBossLestRace());
-		s = TestGame.Click("OnClickBoss6", "OnClickButtonEndless");
+		Assert.Equal(1, GameManager.Instance.M_DataManager.GetBossLestRace());
+		Assert.Equal("OnClickBoss2 is disabled", Program.Command("click OnClickBoss2"));
+		s = TestGame.Click("OnClickButtonEndless");
 		Assert.Contains("_labelRaceModeName: ENDLESS MODE", s);
 		Assert.Contains("_labelFuleValue: 1\n", s);
 		Assert.Contains("_labelRewardValue: 50", s);
 		Assert.Equal(ERaceMode.EndlessMode, GameManager.Instance.M_nCurrentMode);
-		Assert.Equal(EBossModeChildren.Boss6, GameManager.Instance.M_BossModeChildren);
+		Assert.Equal(EBossModeChildren.Boss1, GameManager.Instance.M_BossModeChildren);
 	}
 
 	[Fact]

@@ -12,8 +12,7 @@ public class RaceEndTests
 	// a race started from the menu with that car (and boss, the bosses up to `unlocked` open); no traffic comes, so only the test's own crashes happen
 	static void Race(int car, int boss = -1, int unlocked = 0)
 	{
-		TestGame.Start("MainUI", car);
-		Game.M_nBossLevel = unlocked;
+		TestGame.Start("MainUI", car, unlocked);
 		if (boss >= 0) { Program.Command("click OnClickButtonBossBattle"); Program.Command("click OnClickBoss" + boss); }
 		Program.Command("click OnClickButtonLetsRace");
 		NoTraffic();
@@ -130,8 +129,7 @@ public class RaceEndTests
 		Engine.Frames(150);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("_buttonPauseGame", Screen);
-		Game.M_MainGameUICamera.SendMessage("OnApplicationPause", true);
-		Game.M_MainGameUICamera.SendMessage("OnApplicationPause", false);
+		Program.Command("background");
 		Assert.Contains("_panelPauseGame", Screen);
 		Assert.Equal(0f, Time.timeScale);
 		Program.Command("click OnClickButtonQuit");

@@ -20,7 +20,7 @@ public class RaceTests
 	[Fact]
 	public void BossRaceIsSetUpWithTheChosenCarAndGoesWhenTheCountdownEnds()
 	{
-		TestGame.Start("MainUI", 2);
+		TestGame.Start("MainUI", 2, 2);
 		CDataManager data = GameManager.Instance.M_DataManager;
 		data.SetLevelUpgradePath(3, "Tesla_Engine");
 		data.SetLevelUpgradePath(2, "Tesla_Intake");

@@ -13,12 +13,13 @@ public static class TestGame
 		return GameManager.Instance.M_DataManager;
 	}
 
-	// A returning player with the given car chosen, then the scene loaded through the host.
-	public static string Start(string scene, int car = 0)
+	// A returning player with the given car chosen (and the bosses up to bossLevel open), then the scene loaded through the host.
+	public static string Start(string scene, int car = 0, int bossLevel = 0)
 	{
 		CDataManager data = Fresh();
 		data.SetFirstPlay(false);
 		data.SetCurrentCar(car);
+		data.SetBossLevel(bossLevel);
 		Program.Register();
 		Engine.LoadScene(scene);
 		Engine.Frames(3);
