@@ -8,6 +8,8 @@ public class GarageTests
 	{
 		TestGame.Start("MainUI", owned[0]);
 		foreach (int car in owned) GameManager.Instance.M_DataManager.AddItemBuying(car.ToString());
+		Program.Command("load MainUI"); // the menu shows the owned cars
+		Engine.Frames(3);
 		return GameManager.Instance.M_DataManager;
 	}
 
