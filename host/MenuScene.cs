@@ -42,7 +42,7 @@ public static class MenuScene
 		GameObject root = Build.Obj("MainMenu"), uiRoot = Build.Obj("UI Root", root);
 		DockMenu m = Build.Add<DockMenu>(Build.Obj("UI Camera", uiRoot));
 		m._dfGUIManager = Build.Add<dfGUIManager>(uiRoot);
-		Build.Add<dfLanguageManager>(uiRoot);
+		Build.Add<dfLanguageManager>(uiRoot).DataFile = (TextAsset)Resources.Load("Language");
 		m._panelMain = Build.Add<dfPanel>(Build.Obj("PanelMain", uiRoot));
 		GameObject avatar = Build.Obj("ButtonAvatar", Build.Add<dfTextureSprite>(Build.Obj("TextureTopLeft", m._panelMain.gameObject)).gameObject);
 		m._buttonAvatar = Build.Add<dfButton>(avatar);
@@ -52,6 +52,7 @@ public static class MenuScene
 			string[] p = line.Split(':');
 			Build.Bind(m, p[0] == "" ? uiRoot : Field(m, p[0]), p[1]);
 		}
+		m._buttonLanguageToggle.LocalizationKey = "LANGUAGE";
 
 		m._listGarageCarButton = new List<dfLabel>();
 		m._panelMyCar = new List<dfPanel>();

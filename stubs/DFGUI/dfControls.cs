@@ -24,7 +24,7 @@ public class dfLabel : dfControl
 {
 	public string Text = "";
 	public Color32 BottomColor = new Color32(255, 255, 255, 255);
-	internal override string ScreenText { get { return Text; } }
+	internal override string ScreenText { get { return Color.Equals(new Color32(255, 255, 255, 255)) ? Text : Text + " [color " + Color.r + "," + Color.g + "," + Color.b + "]"; } }
 }
 
 public class dfButton : dfControl
@@ -32,6 +32,7 @@ public class dfButton : dfControl
 	public enum ButtonState { Default, Focus, Disabled }
 
 	public string Text = "";
+	public string LocalizationKey; // the key whose text the language manager puts on the button
 	public string BackgroundSprite, HoverSprite, FocusSprite;
 	public Color32 NormalBackgroundColor, FocusBackgroundColor;
 	public ButtonState State { get { return !IsEnabled ? ButtonState.Disabled : s_focused == this ? ButtonState.Focus : ButtonState.Default; } }

@@ -1,4 +1,5 @@
 // Stand-in for the Daikon Forge GUI manager and language manager; Screen() lists the visible controls and their text.
+using System;
 using System.Text;
 using UnityEngine;
 
@@ -7,8 +8,22 @@ public enum dfLanguageCode { EN, VI }
 public class dfLanguageManager : MonoBehaviour
 {
 	public dfLanguageCode CurrentLanguage = dfLanguageCode.EN;
+	public TextAsset DataFile; // lines "KEY,EN,VI": a key, then its text in each language
 
-	public void LoadLanguage(dfLanguageCode language) { CurrentLanguage = language; }
+	void Start() { LoadLanguage(CurrentLanguage); }
+
+	public void LoadLanguage(dfLanguageCode language)
+	{
+		CurrentLanguage = language;
+		string[] lines = DataFile.text.Split('\n');
+		int column = Array.IndexOf(lines[0].Trim().Split(','), language.ToString());
+		foreach (string line in lines)
+		{
+			string[] f = line.Trim().Split(',');
+			foreach (dfButton b in GetComponentsInChildren<dfButton>())
+				if (b.LocalizationKey == f[0]) b.Text = f[column];
+		}
+	}
 }
 
 public class dfGUIManager : MonoBehaviour
@@ -28,5 +43,7 @@ public class dfGUIManager : MonoBehaviour
 		if (c != null && !c.IsVisible) return;
 		if (c != null) sb.AppendLine(c.ScreenText == null ? t.name : t.name + ": " + c.ScreenText);
 		foreach (Transform child in t.m_Children) List(child, sb);
+		GUIText g = t.GetComponent<GUIText>();
+		if (g != null && g.enabled) sb.AppendLine(t.name + ": " + g.text.Replace("\n", "; "));
 	}
 }

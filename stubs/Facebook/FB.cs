@@ -1,4 +1,4 @@
-// Stand-in for the Facebook Unity SDK's FB: signs in locally as the user named by FB_LOCAL_USER and answers the Graph calls the game makes.
+// Stand-in for the Facebook Unity SDK's FB: signs in locally as the user named by FB_LOCAL_USER, answers the Graph calls the game makes and logs (Debug.Log) each request and post it sends.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -110,6 +110,7 @@ public static class FB
 	static int Post(string kind, Dictionary<string, string> fields)
 	{
 		Dictionary<string, string> post = new Dictionary<string, string>(fields ?? new Dictionary<string, string>());
+		Debug.Log("Facebook sent " + kind + ": " + string.Join(", ", post.Select(f => f.Key + "=" + f.Value)));
 		post["kind"] = kind;
 		Posted.Add(post);
 		return Posted.Count;

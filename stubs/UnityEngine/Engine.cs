@@ -22,6 +22,7 @@ namespace UnityEngine
 		static Dictionary<KeyValuePair<Type, string>, MethodInfo> s_Methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 		static string s_PendingLoad;
 		static List<AsyncOperation> s_PendingOps = new List<AsyncOperation>();
+		static int s_PendingWait;
 		static double s_FixedAcc;
 		internal static int s_Frame;
 		static readonly object s_Skip = new object();
@@ -99,7 +100,7 @@ namespace UnityEngine
 				DestroyNow(o);
 			}
 			Input.EndFrame();
-			if (s_PendingLoad != null)
+			if (s_PendingLoad != null && s_PendingWait-- <= 0)
 			{
 				string name = s_PendingLoad;
 				List<AsyncOperation> ops = new List<AsyncOperation>(s_PendingOps);
@@ -119,6 +120,7 @@ namespace UnityEngine
 		{
 			if (!s_Scenes.ContainsKey(name)) { Debug.LogError("Level '" + name + "' not found"); return; }
 			s_PendingLoad = name;
+			s_PendingWait = op != null ? 1 : 0; // an async load finishes a frame later, as in Unity
 			if (op != null) s_PendingOps.Add(op);
 		}
 		internal static string SceneName(int index)

@@ -88,11 +88,9 @@ public class MenuTests
 		Assert.Contains("_buttonSoundToggle: OFF", s);
 		Assert.True(AudioController.GetCurrentMusic().paused);
 		Assert.Equal(0, AudioController.GetCategory("SFX").Volume);
-		dfLanguageManager lang = GameObject.Find("UI Root").GetComponent<dfLanguageManager>();
-		TestGame.Click("OnClickButtonLanguage");
-		Assert.Equal(dfLanguageCode.VI, lang.CurrentLanguage);
-		TestGame.Click("OnClickButtonLanguage");
-		Assert.Equal(dfLanguageCode.EN, lang.CurrentLanguage);
+		Assert.Contains("_buttonLanguageToggle: ENGLISH", s);
+		Assert.Contains("_buttonLanguageToggle: TIẾNG VIỆT", TestGame.Click("OnClickButtonLanguage"));
+		Assert.Contains("_buttonLanguageToggle: ENGLISH", TestGame.Click("OnClickButtonLanguage"));
 
 		GameManager.instance = new GameManager();
 		AudioController.SetCategoryVolume("SFX", 1);
@@ -139,7 +137,8 @@ public class MenuTests
 		Assert.Contains("_panelPopupNotEnoughFuel", TestGame.Click("OnClickHideAllPopup", "OnClickButtonLetsRace"));
 		Assert.Equal("MainUI", Application.loadedLevelName);
 		GameManager.Instance.M_nFuel = 2;
-		TestGame.Click("OnClickButtonBossBattle", "OnClickButtonLetsRace");
+		Assert.Matches("\n_textureSpriteLoading\n_labelTip: [A-Z ]+\\.\n", TestGame.Click("OnClickButtonBossBattle", "OnClickButtonLetsRace"));
+		Assert.Equal("MainUI", Application.loadedLevelName);
 		Engine.Frame();
 		Assert.Equal("Stage_001", Application.loadedLevelName);
 		Assert.Equal(1, GameManager.Instance.M_DataManager.GetFuel());

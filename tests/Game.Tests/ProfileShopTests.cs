@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -28,16 +30,13 @@ public class ProfileShopTests
 		string screen = TestGame.Click("OnClickButtonAchievement");
 		Assert.Contains("_LabelTitleAchievement: FIRST WHEELS", screen);
 		Assert.Contains("_LabelDecsAchievement: REACH LEVEL 10", screen);
-		Func<int, bool> done = i => TestGame.Menu._PanelAchievements[i].GetComponent<UI_AchievementDetail>()._LabelDecsAchievement.Color.Equals((Color32)Color.red);
 		Assert.Equal(6, TestGame.Menu._PanelAchievements.Count);
-		Assert.True(done(2));
-		Assert.False(done(3));
+		Action<string> onlyFirstWheelsDone = s => Assert.Equal(new[] { "BUY YOUR FIRST CAR" }, Regex.Matches(s, "_LabelDecsAchievement: (.*) \\[color 255,0,0\\]").Select(m => m.Groups[1].Value));
+		onlyFirstWheelsDone(screen);
 
 		GameManager.instance = new GameManager();
 		Engine.LoadScene("MainUI");
-		TestGame.Click("OnClickButtonAchievement");
-		Assert.True(done(2));
-		Assert.False(done(0));
+		onlyFirstWheelsDone(TestGame.Click("OnClickButtonAchievement"));
 	}
 
 	[Fact]

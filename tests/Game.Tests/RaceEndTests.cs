@@ -67,6 +67,7 @@ public class RaceEndTests
 		Race(2);
 		Game.M_nCoin = 9500;
 		Assert.Contains("_labelTime: 01:0", Until("/18000M"));
+		Assert.Matches("_labelTime: 00:0[0-9:]+ \\[color 255,0,0\\]\n", Until("_labelTime: 00:0"));
 		Assert.DoesNotContain("_panelResultEndless", Until("_panelTimeOut"));
 		string s = Until("_panelResultEndless");
 		CDataManager saved = new CDataManager();

@@ -10,7 +10,7 @@ public class RaceTests
 	static GameObject Race(params string[] clicks)
 	{
 		foreach (string c in clicks.Append("OnClickButtonLetsRace")) Program.Command("click " + c);
-		Engine.Frame();
+		Engine.Frames(2);
 		Assert.Equal("Stage_001", Application.loadedLevelName);
 		return GameManager.Instance.M_Player;
 	}
@@ -190,6 +190,8 @@ public class RaceTests
 		Assert.Equal(Mathf.RoundToInt(s.FSpeedCurrent) + " KM/H " + s.m_PlayerHP + " " + got.s_nCoinCollectedinRace + " " + got.s_nGoldCollectedinRace + " " + s.m_fDistance + " " + b.m_fDistance + " " + s.FSpeedCurrent,
 			top._labelSpeed.Text + " " + top._labelHP.Text + " " + top._labelCoin.Text + " " + top._labelGold.Text + " " + top._sliderPositionMyCar.Value + " " + top._sliderPositionOpponent.Value + " " + top._sliderSpeed.Value);
 		Assert.Equal("00:08", top._labelTime.Text.Substring(0, 5));
+		Assert.Contains("; HP: " + top._labelHP.Text + "; (", Program.Command("screen"));
+		Assert.Contains("; Distance: " + s.m_fDistance.ToString("f0") + "m; ", Program.Command("screen"));
 		Assert.Equal(new[] { 0f, 0f, 0f }, new[] { top._progressBar_1.Value, top._progressBar_2.Value, top._progressBar_3.Value });
 	}
 }
