@@ -156,9 +156,9 @@ public static class Prefabs
 	}
 
 	// CEnemyFactory on the object tagged Enemy, its car templates kept off beside the pools
-	public static void Traffic(GameObject game)
+	public static void Traffic(GameObject situations)
 	{
-		GameObject go = Build.Obj("EnemyCollection", game, "Enemy");
+		GameObject go = Build.Obj("EnemyCollection", situations, "Enemy");
 		CEnemyFactory f = Build.Add<CEnemyFactory>(go);
 		f.m_pBlueTemplate = new[] { Enemy("OtherCar_001", "Blue", EEnemy.Blue, go) };
 		f.m_pGreenTemplate = new[] { Enemy("OtherCar_Bear_01", "Green", EEnemy.Green, go) };
@@ -195,9 +195,9 @@ public static class Prefabs
 	}
 
 	// CItemFactory with its item templates (off, 1 above the road); the pools are laid beside them
-	public static void Items(GameObject game)
+	public static void Items(GameObject situations)
 	{
-		GameObject go = Build.Obj("ItemCollection", game);
+		GameObject go = Build.Obj("ItemCollection", situations);
 		CItemFactory f = Build.Add<CItemFactory>(go);
 		f.m_pCoinTemplate = Item("Coin", "Coin", EItem.Coin, EC.CoinCollider, go);
 		Arm<aBehaviourUpdateCoin>(f.m_pCoinTemplate).m_pnAmount = 1;

@@ -76,8 +76,8 @@ public static class RaceScenes
 		Build.Add<CSituationFactory>(situations);
 		Build.Add<EnemyController>(Build.Obj("EnemyController", situations));
 		Build.Add<ItemController>(Build.Obj("ItemController", situations));
-		Prefabs.Traffic(game);
-		Prefabs.Items(game);
+		Prefabs.Traffic(situations);
+		Prefabs.Items(situations);
 
 		foreach (Type button in new[] { typeof(BLeft), typeof(BRight) })
 		{

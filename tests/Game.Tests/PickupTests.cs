@@ -13,7 +13,8 @@ public class PickupTests
 	static void Race()
 	{
 		TestGame.Start("Stage_001");
-		GameObject.Find("SituationManager").SetActive(false);
+		GameObject.Find("EnemyController").SetActive(false);
+		GameObject.Find("ItemController").SetActive(false);
 	}
 
 	static void Put(EItem type, float dx = 0, float dz = 0)

@@ -1,3 +1,4 @@
+using System.Linq;
 using Common;
 using UnityEngine;
 using Xunit;
@@ -59,6 +60,28 @@ public class RaceEndTests
 		Assert.Equal(wins, saved.GetBoss_BMW_HighScore() > 0);
 		Assert.Equal(int.Parse(Hud.m_CENTER._labelTotalCoinValueBoss.Text), saved.GetCoin());
 		Assert.Equal(int.Parse(Hud.m_CENTER._labelTotalGoldValueBoss.Text), saved.GetGold());
+	}
+
+	// boss 0 with its traffic and items, steered from lane to lane: the goal takes the traffic off the road, so no repair comes and the race is paid once
+	[Fact]
+	public void WonBossRaceStopsItsTrafficAndIsPaidOnceWithTheGoldPickedUp()
+	{
+		TestGame.Start("MainUI");
+		TestGame.Click("OnClickButtonBossBattle", "OnClickBoss0", "OnClickButtonLetsRace");
+		Engine.Frames(150);
+		string screens = RaceTests.Steer("_panelResultBoss");
+		int gold = Game.M_Player.GetComponent<BehaviourUpdateCoin_Gold>().s_nGoldCollectedinRace;
+		Assert.True(gold > 0);
+		foreach (string s in new[] { "_panelWin", "_labelGold: " + gold, "_spriteItem_1", "_spriteItem_2", "_spriteItem_3" }) Assert.Contains(s, screens);
+		CEnemyFactory traffic = CEnemyFactory.Instance();
+		Assert.DoesNotContain(traffic.m_pBluePool.Concat(traffic.m_pGreenPool).Concat(traffic.m_pRedPool), c => c.activeInHierarchy);
+		Engine.Frames(500);
+		Assert.DoesNotContain("_panelRevenge", screens + Screen);
+		Assert.Equal((2 + gold).ToString(), Hud.m_CENTER._labelTotalGoldValueBoss.Text);
+		string coins = Hud.m_CENTER._labelTotalCoinValueBoss.Text;
+		string menu = TestGame.Click("OnClickButtonContinue");
+		Assert.Contains("_labelCoin: " + coins + "\n", menu);
+		Assert.Contains("_labelGold: " + (2 + gold) + "\n", menu);
 	}
 
 	[Fact]

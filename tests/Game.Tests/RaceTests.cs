@@ -59,7 +59,7 @@ public class RaceTests
 	{
 		TestGame.Start("MainUI");
 		GameObject player = Race("OnClickButtonBossBattle");
-		GameObject.Find("SituationManager").SetActive(false);
+		GameObject.Find("EnemyController").SetActive(false);
 		SpeedInfo p = player.GetComponent<SpeedInfo>(), b = GameManager.Instance.M_Opponent.GetComponent<SpeedInfo>();
 		GameObject[] road = GameManager.Instance.M_Environment.GetComponent<RoadController>().m_RoadPool;
 		Transform wheel = player.transform.Find("Wheels/Wheel_0");
@@ -88,7 +88,7 @@ public class RaceTests
 	{
 		TestGame.Start("MainUI");
 		GameObject player = Race("OnClickButtonEndless");
-		GameObject.Find("SituationManager").SetActive(false);
+		GameObject.Find("EnemyController").SetActive(false);
 		string lanes = "";
 		foreach (string c in new[] { "key D", "key D", "key A", "key A", "key A", "touch BRight", "touch BLeft" })
 		{
@@ -104,7 +104,7 @@ public class RaceTests
 	{
 		TestGame.Start("MainUI");
 		GameObject player = Race("OnClickButtonBossBattle");
-		GameObject.Find("SituationManager").SetActive(false);
+		GameObject.Find("EnemyController").SetActive(false);
 		Engine.Frames(300);
 		Vector3 at = GameManager.Instance.M_Opponent.transform.position, ahead = player.transform.position + new Vector3(-8, 0, 300);
 		CEnemyFactory.CreateEnemy(EEnemy.Blue, at + new Vector3(0, 0, 15), 50, 51, 0, 0, 0, 0, 0, 0);
@@ -150,6 +150,30 @@ public class RaceTests
 		GameObject gold = GameObject.FindGameObjectsWithTag("Gold").Single(g => g.transform.position.z == pz - 41);
 		Engine.Frame();
 		Assert.False(red.activeSelf || gold.activeSelf);
+	}
+
+	// steers into the left lane, then across to the right one and back, each 20 screens (every 20 frames) till `until` shows; returns the screens
+	public static string Steer(string until)
+	{
+		string screens = "";
+		for (int i = 0; i < 150 && !screens.Contains(until); i++)
+		{
+			if (i % 20 == 0) foreach (string k in i == 0 ? new[] { "A" } : i % 40 == 20 ? new[] { "D", "D" } : new[] { "A", "A" }) Program.Command("key " + k);
+			Engine.Frames(20);
+			screens += Program.Command("screen");
+		}
+		return screens;
+	}
+
+	[Fact]
+	public void SteeringAcrossTheLanesPicksUpTheGoldAndItemsTheSituationsLay()
+	{
+		TestGame.Start("MainUI");
+		Race("OnClickButtonEndless");
+		Engine.Frames(150);
+		string screens = Steer("_labelGold: 3");
+		foreach (string item in new[] { "_spriteItem_1", "_spriteItem_2", "_spriteItem_3" }) Assert.Contains(item, screens);
+		Assert.Contains("_labelGold: 3", screens);
 	}
 
 	// the coins laid with one coin shape, by lane from the nearest
