@@ -74,7 +74,10 @@ public static class Program
 			if (m == null) return "no " + (method ?? "handler") + " on " + name;
 			c = go.GetComponent<dfControl>();
 			for (Transform t = go.transform; t != null; t = t.parent)
-				if (t.GetComponent<dfControl>() != null && !t.GetComponent<dfControl>().IsVisible) return name + " is not on the screen";
+			{
+				dfControl shown = t.GetComponent<dfControl>();
+				if (shown != null && !shown.IsVisible) return name + " is not on the screen";
+			}
 		}
 		if (c != null && !c.IsEnabled) return name + " is disabled";
 		try { m.Invoke(target, null); }

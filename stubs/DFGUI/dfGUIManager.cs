@@ -17,10 +17,11 @@ public class dfLanguageManager : MonoBehaviour
 		CurrentLanguage = language;
 		string[] lines = DataFile.text.Split('\n');
 		int column = Array.IndexOf(lines[0].Trim().Split(','), language.ToString());
+		dfButton[] buttons = GetComponentsInChildren<dfButton>();
 		foreach (string line in lines)
 		{
 			string[] f = line.Trim().Split(',');
-			foreach (dfButton b in GetComponentsInChildren<dfButton>())
+			foreach (dfButton b in buttons)
 				if (b.LocalizationKey == f[0]) b.Text = f[column];
 		}
 	}

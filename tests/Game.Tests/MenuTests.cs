@@ -120,7 +120,7 @@ public class MenuTests
 		TestGame.Click("OnClickBoss0", "OnClickButtonLetsRace");
 		Engine.Frames(2);
 		GameObject.Find("EnemyController").SetActive(false);
-		for (int i = 0; i < 800 && !Program.Command("screen").Contains("_panelResultBoss"); i++) Engine.Frames(10);
+		RaceEndTests.Until("_panelResultBoss");
 		TestGame.Click("OnClickButtonContinue");
 		Engine.Frames(2);
 		s = TestGame.Click("OnClickBoss1");

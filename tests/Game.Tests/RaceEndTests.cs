@@ -33,7 +33,7 @@ public class RaceEndTests
 		Engine.Frame();
 	}
 
-	static string Until(string text)
+	public static string Until(string text)
 	{
 		for (int i = 0; i < 800 && !Screen.Contains(text); i++) Engine.Frames(10);
 		Assert.Contains(text, Screen);

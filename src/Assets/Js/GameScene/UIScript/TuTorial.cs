@@ -3,10 +3,15 @@ using UnityEngine;
 public class TuTorial : MonoBehaviour
 {
     public int EvadeOK;
+    private DockPlaySceneTutorial dock;
+
+    void Start()
+    {
+        dock = GetComponent<DockPlaySceneTutorial>();
+    }
 
     void Update()
     {
-        DockPlaySceneTutorial dock = GetComponent<DockPlaySceneTutorial>();
         if (!dock.m_TOP._buttonPauseGame.IsVisible)
         {
             return;
