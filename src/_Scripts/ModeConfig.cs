@@ -413,6 +413,7 @@ public class JSituationCoinsShape
         try
         {
 		    m_lCoinShape.Clear();
+		    m_lSiCoinShape.Clear();
             Dictionary<string, object> moInfoDic = (Dictionary<string, object>)Json.jsonDecode(content);
             List<object> listSituationCoinsConfig = (List<object>)moInfoDic["SituationCoinsConfig"];
             foreach (object situationCoinsConfig in listSituationCoinsConfig)
@@ -429,6 +430,7 @@ public class JSituationCoinsShape
         catch (System.Exception)
         {
             m_lCoinShape.Clear();
+            m_lSiCoinShape.Clear();
         }
     }
 
@@ -520,6 +522,8 @@ public class JSituationCustomConfig
         try
         {
             m_pSituationEasyCustomConfigList.Clear();
+            m_lSituationEasyFormats.Clear();
+            m_lSituationEasyNames.Clear();
             Dictionary<string, object> moInfoDic = (Dictionary<string, object>)Json.jsonDecode(content);
             List<object> listSituationCustomConfig = (List<object>)moInfoDic["situationcustomConfig"];
             foreach (object situationCustomConfig in listSituationCustomConfig)
@@ -537,6 +541,8 @@ public class JSituationCustomConfig
         catch (System.Exception)
         {
             m_pSituationEasyCustomConfigList.Clear();
+            m_lSituationEasyFormats.Clear();
+            m_lSituationEasyNames.Clear();
         }
     }
 
@@ -546,6 +552,8 @@ public class JSituationCustomConfig
         try
         {
             m_pSituationMediumCustomConfigList.Clear();
+            m_lSituationMediumFormats.Clear();
+            m_lSituationMediumNames.Clear();
             Dictionary<string, object> moInfoDic = (Dictionary<string, object>)Json.jsonDecode(content);
             List<object> listSituationCustomConfig = (List<object>)moInfoDic["situationcustomConfig"];
             foreach (object situationCustomConfig in listSituationCustomConfig)
@@ -563,6 +571,8 @@ public class JSituationCustomConfig
         catch (System.Exception)
         {
             m_pSituationMediumCustomConfigList.Clear();
+            m_lSituationMediumFormats.Clear();
+            m_lSituationMediumNames.Clear();
         }
     }
 
@@ -572,6 +582,8 @@ public class JSituationCustomConfig
         try
         {
             m_pSituationHardCustomConfigList.Clear();
+            m_lSituationHardFormats.Clear();
+            m_lSituationHardNames.Clear();
             Dictionary<string, object> moInfoDic = (Dictionary<string, object>)Json.jsonDecode(content);
             List<object> listSituationCustomConfig = (List<object>)moInfoDic["situationcustomConfig"];
             foreach (object situationCustomConfig in listSituationCustomConfig)
@@ -589,6 +601,8 @@ public class JSituationCustomConfig
         catch (System.Exception)
         {
             m_pSituationHardCustomConfigList.Clear();
+            m_lSituationHardFormats.Clear();
+            m_lSituationHardNames.Clear();
         }
     }
 

@@ -35,6 +35,22 @@ public class ClassesTests
 		Assert.Equal(new byte[] { 30, 60, 200 }, GameManager.Instance.M_CarInfo.m_pListCar[1].color1);
 	}
 
+	// a car drifts along the road by its speed over the normal one, keeping its lane and height
+	[Fact]
+	public void MovementMovesTheCarOnlyAlongTheRoad()
+	{
+		TestGame.Fresh();
+		GameObject car = new GameObject("Car");
+		SpeedInfo speed = car.AddComponent<SpeedInfo>();
+		car.AddComponent<BehaviourMovement>();
+		car.transform.localPosition = new Vector3(8, 1, 0);
+		speed.m_fSpeedNormal = 50;
+		speed.m_fSpeedCurrent = 60;
+		Engine.Frame();
+		Vector3 at = car.transform.localPosition;
+		Assert.True(at.x == 8 && at.y == 1 && at.z > 0, at.ToString());
+	}
+
 	[Fact]
 	public void LevelUpConfigGivesExpNeededAndReward()
 	{

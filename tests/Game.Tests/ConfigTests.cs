@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -26,5 +27,15 @@ public class ConfigTests
 		Assert.Equal(10, g.M_RaceModeConfig.m_liEndlessMode[0].EndLessSituationConfig.Count);
 		Assert.Equal(100, g.M_nLevelUpExp);
 		Assert.Equal(30, g.m_jLevelUpconfig.m_pLevelConfigList.Count);
+	}
+
+	// a comma-decimal locale, and ", " between values, read the same numbers
+	[Fact]
+	public void UpgradeValuesReadTheSameInACommaDecimalLocale()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { Assert.Equal(new[] { 0.5f, 1.5f }, new JUpgradePathConfig().ConvertStringtoFloatLevelUpgradePathValue("0.5, 1.5")); }
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 }

@@ -188,11 +188,13 @@ public class PickupTests
 	public void TrafficBehindASlowerCarSlowsAndOvertakes()
 	{
 		Race();
-		Car(EEnemy.Blue, 8, 100);
+		GameObject ahead = Car(EEnemy.Blue, 8, 100);
 		GameObject behind = Car(EEnemy.Blue, 8, 93);
 		Engine.Frame();
 		Assert.True(behind.GetComponent<SpeedInfo>().FSpeedCurrent < 50);
 		Engine.Frames(60);
 		Assert.NotEqual(8f, behind.transform.position.x);
+		Assert.Equal(EStateSpeed.Normal, ahead.GetComponent<SpeedController>().M_eState);
+		Assert.True(ahead.GetComponent<SpeedInfo>().FSpeedCurrent < 55);
 	}
 }

@@ -56,6 +56,7 @@ public class RaceEndTests
 		CDataManager saved = new CDataManager();
 		Assert.Equal(wins && unlocked == 1 ? 2 : unlocked, saved.GetBossLevel());
 		Assert.Equal(wins ? 2 : 1, saved.GetLevel());
+		Assert.Equal((wins ? 150 - 100 : 0) + 5 * Game.M_Player.GetComponent<BehaviourSpeedUp>().m_AwesomeCount, saved.GetExp());
 		Assert.Equal(wins, saved.GetBoss_BMW_HighScore() > 0);
 		Assert.Equal(int.Parse(Hud.m_CENTER._labelTotalCoinValueBoss.Text), saved.GetCoin());
 		Assert.Equal(int.Parse(Hud.m_CENTER._labelTotalGoldValueBoss.Text), saved.GetGold());
@@ -184,6 +185,12 @@ public class RaceEndTests
 		Program.Command("click OnClickButtonNoRevenge");
 		Assert.Contains("_panelResultBoss", Screen);
 		string coins = Hud.m_CENTER._labelTotalCoinValueBoss.Text;
+		Game.M_nFuel = 0;
+		Program.Command("click OnClickButtonRestart");
+		Program.Command("click OnClickButtonReFill");
+		Program.Command("click OnClickButtonCloseShop");
+		Assert.Contains("_panelResultBoss", Screen);
+		Assert.Equal(int.Parse(coins), new CDataManager().GetCoin());
 		Program.Command("click OnClickButtonContinue");
 		Engine.Frames(2);
 		Assert.Equal("MainUI", Application.loadedLevelName);

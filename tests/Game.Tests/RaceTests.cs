@@ -97,6 +97,12 @@ public class RaceTests
 			lanes += player.transform.position.x + " ";
 		}
 		Assert.Equal("8 8 0 -8 -8 0 -8 ", lanes);
+		// BRight held down; a mouse button let go over BLeft releases only BLeft
+		Engine.PointerTarget = GameObject.Find("BRight").GetComponent<Collider>();
+		Engine.Touch(Vector2.zero, TouchPhase.Began); Engine.Frame();
+		Engine.PointerTarget = GameObject.Find("BLeft").GetComponent<Collider>();
+		Engine.MouseUp(Vector2.zero); Engine.Frame();
+		Assert.Contains(EHandleEven.TurnRight, player.GetComponent<PlayerTurn>().m_KeyEvents);
 	}
 
 	[Fact]

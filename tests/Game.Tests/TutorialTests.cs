@@ -109,7 +109,13 @@ public class TutorialTests
 		CCarController car = Build.Add<CCarController>(Build.Obj("Car"));
 		Build.Bind(car);
 		car.m_vCarColor = Color.red;
+		CCarController bare = Build.Add<CCarController>(Build.Obj("Bare")); // nothing bound: it turns itself off quietly
+		System.IO.TextWriter stderr = System.Console.Error, errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
 		Engine.Frame();
+		System.Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
+		Assert.False(bare.enabled);
 		Assert.Equal(Color.red, car.m_pBodyMaterial.GetColor("_CarPaint"));
 		car.SetColor(new Color(0, 0, 1));
 		Assert.Equal(new Color(0, 0, 1), car.m_pWheelMaterial.GetColor("_CarPaint"));

@@ -30,6 +30,7 @@ public class BehaviourKnockOut : MonoBehaviour
         {
             case "Blue":
                 m_CountTime = 0.0f;
+                enabled = true;
                 GameManager.Instance.M_Player.GetComponent<BehaviourStun>()._blueBrake.particleSystem.Play();
                 GameManager.Instance.M_Player.GetComponent<BehaviourStun>()._blueBrake2.particleSystem.Play();
                 if (gameObject.transform.position.x < other.transform.position.x)

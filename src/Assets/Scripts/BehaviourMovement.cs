@@ -14,6 +14,7 @@ public class BehaviourMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
+		m_position = gameObject.transform.localPosition;
 		m_position.z = gameObject.transform.localPosition.z + (m_speed.m_fSpeedCurrent - m_speed.m_fSpeedNormal) * 0.001f;
 		gameObject.transform.localPosition = m_position;
 	}

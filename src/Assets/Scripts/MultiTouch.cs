@@ -17,7 +17,7 @@ public class MultiTouch : MonoBehaviour
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit))
             {
-                transform.gameObject.SendMessage("ButtonUp");
+                hit.transform.gameObject.SendMessage("ButtonUp");
             }
         }
 

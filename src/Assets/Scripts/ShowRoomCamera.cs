@@ -92,14 +92,14 @@ public class ShowRoomCamera : MonoBehaviour
         {
             case EZoom.ZoomOut:
                 gameObject.transform.position -= Vector3.forward * 0.08f * Time.deltaTime;
-                if (gameObject.transform.position.x > -5f)
+                if (gameObject.transform.position.z < -6f)
                 {
                     m_CameraZoom = EZoom.ZoomIn;
                 }
                 break;
             case EZoom.ZoomIn:
                 gameObject.transform.position += Vector3.forward * 0.08f * Time.deltaTime;
-                if (gameObject.transform.position.x < -6f)
+                if (gameObject.transform.position.z > -5f)
                 {
                     m_CameraZoom = EZoom.ZoomOut;
                 }

@@ -218,7 +218,7 @@ public class CSituationFactory : MonoBehaviour
 
         m_nSituationCount++;
 
-        int isRandom = UnityEngine.Random.Range(1, 99);
+        int isRandom = UnityEngine.Random.Range(1, 101);
         if (m_ProbabilityOfCustomSituation == 100 || isRandom <= m_ProbabilityOfCustomSituation)
         {
             //  0 --> custom
@@ -362,7 +362,7 @@ public class CSituationFactory : MonoBehaviour
 
 
         m_nSituationCount++;
-        int isRandom = UnityEngine.Random.Range(1, 99);
+        int isRandom = UnityEngine.Random.Range(1, 101);
         if (m_ProbabilityOfCustomSituation == 100 || isRandom <= m_ProbabilityOfCustomSituation)
         {
             //  0 --> custom

@@ -101,6 +101,8 @@ public class DockPlayScene : MonoBehaviour
 	
 	public bool _isQuit;
 	
+	private bool _isResultLoaded;
+	
 	public Color _color;
 	
 	public Color _bottomColor;
@@ -724,7 +726,7 @@ public class DockPlayScene : MonoBehaviour
 		
 		if(!_isRestart)
 		{
-			LoadResultDetail();
+			if(!_isResultLoaded) LoadResultDetail();
 			ShowResult();
 		}
 		else
@@ -1086,6 +1088,7 @@ public class DockPlayScene : MonoBehaviour
 	public void LoadResultDetail()
 	{
 		
+		_isResultLoaded = true;
 		if(m_events != null) m_events.Clear();
 		
 		switch(M_GameManager.M_nCurrentMode)
@@ -1299,7 +1302,7 @@ public class DockPlayScene : MonoBehaviour
 			m_TotalGold =  m_AwesomeGoldValue + m_RewardGoldValue + m_CollectedGold;
 			
 			m_RewardExp += M_GameManager.M_Player.GetComponent<BehaviourSpeedUp>().m_AwesomeCount * M_GameManager.M_RaceModeConfig.m_liBossMode[0].M_ExpPerAwesome;
-			m_TotalExp  = m_RewardExp + m_RewardGoldValue;
+			m_TotalExp  = m_RewardExp;
 			
 			M_GameManager.M_nCoin += m_TotalCoin;
 			M_GameManager.M_nGold += m_TotalGold;

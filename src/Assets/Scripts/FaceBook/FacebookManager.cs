@@ -17,6 +17,11 @@ public class FacebookManager : MonoBehaviour
         {
             instance = this;
         }
+        else
+        {
+            DestroyObject(this.gameObject);
+            return;
+        }
         FB.Init(this.onInitCallback, this.onHideUnityCallback);
         DontDestroyOnLoad(this.gameObject);
     }
@@ -211,7 +216,7 @@ public class FacebookManager : MonoBehaviour
         }
         var responseObject = Json.Deserialize(result.Text) as Dictionary<string, object>;
         FullName = responseObject["name"].ToString();
-        Gender = responseObject["gender"].ToString();
+        Gender = responseObject.ContainsKey("gender") ? responseObject["gender"].ToString() : string.Empty;
         if (Application.loadedLevelName == "MainUI")
         {
             DockMenu dMenu = GameObject.Find("MainMenu/UI Root/UI Camera").GetComponent<DockMenu>();

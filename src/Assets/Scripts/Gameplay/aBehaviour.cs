@@ -438,9 +438,9 @@ public class aBehaviour : MonoBehaviour
 		#endregion
 
 		#region process for back collider
-		if(other.GetComponent<aBehaviour>()._ColliderName == ECollider.MainColliderBlue ||
+		if((other.GetComponent<aBehaviour>()._ColliderName == ECollider.MainColliderBlue ||
 		   other.GetComponent<aBehaviour>()._ColliderName == ECollider.MainColliderGreen ||
-		   other.GetComponent<aBehaviour>()._ColliderName == ECollider.MainColliderRed)
+		   other.GetComponent<aBehaviour>()._ColliderName == ECollider.MainColliderRed) && transform.position.z < other.transform.position.z)
 		{
 			switch (_ColliderName) {
 			case ECollider.MainColliderBlue:

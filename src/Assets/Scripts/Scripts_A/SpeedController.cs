@@ -126,7 +126,7 @@ public class SpeedController : MonoBehaviour {
         }
         else if (AudioController.GetPlayingAudioObjects("OpponentRun", false).Length > 0 && gameObject.tag == "Opponent")
         {
-            switch (GameManager.Instance.M_IDPlayerCar)
+            switch ((int)GameManager.Instance.M_BossModeChildren)
             {
                 case 0:
                     AudioController.GetPlayingAudioObjects("OpponentRun", false)[0].pitch = 0.72f + transform.GetComponent<SpeedInfo>().FSpeedCurrent / transform.GetComponent<SpeedInfo>().m_fSpeedMax * 1f;
@@ -213,7 +213,7 @@ public class SpeedController : MonoBehaviour {
         if (gameObject.transform.parent.tag == "Enemy")
         {
             _Speed.FSpeedCurrent = Mathf.Lerp(_Speed.FSpeedCurrent, _speedTarget, _fSpeedDown * Time.deltaTime);
-            if (_Speed.FSpeedCurrent <= _Speed.m_fSpeedMin)
+            if (_Speed.FSpeedCurrent <= _speedTarget + 0.2f)
             {
                 M_eState = Common.EStateSpeed.Normal;
             }

@@ -634,7 +634,7 @@ public class DockMenu : MonoBehaviour
 		_buttonGrageUpgrade.Text = priceCoin > 0 || priceGold > 0 ? "UPGRADE" : "MAX UPGRADE";
 		if (priceCoin > 0 || priceGold > 0)
 		{
-			if (priceCoin >= priceGold)
+			if (priceCoin > priceGold)
 			{
 				_spriteCoinGoldUpgrade.SpriteName = "Coin";
 				_btPriceCoin.Text = priceCoin.ToString();

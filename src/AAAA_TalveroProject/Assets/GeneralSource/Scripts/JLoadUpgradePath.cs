@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
+using System.Globalization;
 using Prime31;
 
 public class JUpgradePathConfig
@@ -126,8 +127,9 @@ public class JUpgradePathConfig
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
         }
     }
 
@@ -163,8 +165,9 @@ public class JUpgradePathConfig
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
         }
     }
 
@@ -194,14 +197,15 @@ public class JUpgradePathConfig
                     m_Tesla.m_liUpgradePath[i].m_liNormalSpeed = ConvertStringtoIntLevelUpgradePathValue(_dictupgradepath["Normal Speed"].ToString());
                     m_Tesla.m_liUpgradePath[i].m_liMaxSpeed = ConvertStringtoIntLevelUpgradePathValue(_dictupgradepath["Max Speed"].ToString());
                     m_Tesla.m_liUpgradePath[i].m_liAcceleration = ConvertStringtoFloatLevelUpgradePathValue(_dictupgradepath["Acceleration"].ToString());
-                    m_Tesla.m_liUpgradePath[i].m_liPrice_Coin = ConvertStringtoIntLevelUpgradePathValue(_dictupgradepath["Price($}"].ToString());
-                    m_Tesla.m_liUpgradePath[i].m_liPrice_Gold = ConvertStringtoIntLevelUpgradePathValue(_dictupgradepath["Price(G}"].ToString());
+                    m_Tesla.m_liUpgradePath[i].m_liPrice_Coin = ConvertStringtoIntLevelUpgradePathValue(_dictupgradepath["Price($)"].ToString());
+                    m_Tesla.m_liUpgradePath[i].m_liPrice_Gold = ConvertStringtoIntLevelUpgradePathValue(_dictupgradepath["Price(G)"].ToString());
                     m_Tesla.m_liUpgradePath[i].m_liWaitTime = ConvertStringtoIntLevelUpgradePathValue(_dictupgradepath["Wait time"].ToString());
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
         }
     }
 
@@ -236,8 +240,9 @@ public class JUpgradePathConfig
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
         }
     }
 
@@ -272,8 +277,9 @@ public class JUpgradePathConfig
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
         }
     }
 
@@ -308,8 +314,9 @@ public class JUpgradePathConfig
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
         }
     }
 
@@ -344,8 +351,9 @@ public class JUpgradePathConfig
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
         }
     }
     #endregion
@@ -354,7 +362,7 @@ public class JUpgradePathConfig
     {
         List<int> _temp = new List<int>();
 
-        string[] _arrTemp = _stringFormat.Replace("{",string.Empty).Replace("}", string.Empty).Split(new char[] { ' ', ',' });
+        string[] _arrTemp = _stringFormat.Replace("{",string.Empty).Replace("}", string.Empty).Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
 
         for (int i = 0; i < _arrTemp.Length; i++)
         {
@@ -368,11 +376,11 @@ public class JUpgradePathConfig
     {
         List<float> _temp = new List<float>();
 
-        string[] _arrTemp = _stringFormat.Replace("{", string.Empty).Replace("}", string.Empty).Split(new char[] { ' ', ',' });
+        string[] _arrTemp = _stringFormat.Replace("{", string.Empty).Replace("}", string.Empty).Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
 
         for (int i = 0; i < _arrTemp.Length; i++)
         {
-            _temp.Add(float.Parse(_arrTemp[i]));
+            _temp.Add(float.Parse(_arrTemp[i], CultureInfo.InvariantCulture));
         }
 
         return _temp;

@@ -155,6 +155,7 @@ public class DockPlaySceneTutorial : MonoBehaviour
 
     public bool _isWin;
     public bool _isQuit;
+    private bool _isResultLoaded;
 
     public int _GoldRevenge_Boss = 2;
     public Color _color;
@@ -652,7 +653,7 @@ public class DockPlaySceneTutorial : MonoBehaviour
         }
         if (!_isRestart)
         {
-            LoadResultDetail();
+            if (!_isResultLoaded) LoadResultDetail();
             ShowResult();
         }
         else
@@ -991,6 +992,7 @@ public class DockPlaySceneTutorial : MonoBehaviour
 
     public void LoadResultDetail()
     {
+        _isResultLoaded = true;
         if (m_events != null)
         {
             m_events.Clear();
@@ -1105,38 +1107,38 @@ public class DockPlaySceneTutorial : MonoBehaviour
                     //HighScore Boss: race time in hundredths of a second, lower is better
                     float _timeSave = _gameTime * 100;
                     _timeSave = Mathf.RoundToInt(_timeSave);
-                    if ( _timeSave < GameManager.Instance.M_DataManager.GetBoss_Mazda_HighScore() || 
-                        GameManager.Instance.M_DataManager.GetBoss_Mazda_HighScore() == 0)
+                    if ((int)M_GameManager.M_BossModeChildren == 0 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Mazda_HighScore() || 
+                        GameManager.Instance.M_DataManager.GetBoss_Mazda_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Mazda_HighScore((int)_timeSave);
                     }
-                    else if ( _timeSave < GameManager.Instance.M_DataManager.GetBoss_BMW_HighScore() || 
-                        GameManager.Instance.M_DataManager.GetBoss_BMW_HighScore() == 0)
+                    else if ((int)M_GameManager.M_BossModeChildren == 1 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_BMW_HighScore() || 
+                        GameManager.Instance.M_DataManager.GetBoss_BMW_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_BMW_HighScore((int)_timeSave);
                     }
-                    else if (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Tesla_HighScore() || 
-                        GameManager.Instance.M_DataManager.GetBoss_Tesla_HighScore() == 0)
+                    else if ((int)M_GameManager.M_BossModeChildren == 2 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Tesla_HighScore() || 
+                        GameManager.Instance.M_DataManager.GetBoss_Tesla_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Tesla_HighScore((int)_timeSave);
                     }
-                    else if (_timeSave < GameManager.Instance.M_DataManager.GetBoss_GTS_HighScore() || 
-                        GameManager.Instance.M_DataManager.GetBoss_GTS_HighScore() == 0)
+                    else if ((int)M_GameManager.M_BossModeChildren == 3 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_GTS_HighScore() || 
+                        GameManager.Instance.M_DataManager.GetBoss_GTS_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_GTS_HighScore((int)_timeSave);
                     }
-                    else if (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Audi_HighScore() || 
-                        GameManager.Instance.M_DataManager.GetBoss_Audi_HighScore() == 0)
+                    else if ((int)M_GameManager.M_BossModeChildren == 4 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Audi_HighScore() || 
+                        GameManager.Instance.M_DataManager.GetBoss_Audi_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Audi_HighScore((int)_timeSave);
                     }
-                    else if (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Ferrari_HighScore() || 
-                        GameManager.Instance.M_DataManager.GetBoss_Ferrari_HighScore() == 0)
+                    else if ((int)M_GameManager.M_BossModeChildren == 5 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Ferrari_HighScore() || 
+                        GameManager.Instance.M_DataManager.GetBoss_Ferrari_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Ferrari_HighScore((int)_timeSave);
                     }
-                    else if (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Lambo_HighScore() || 
-                        GameManager.Instance.M_DataManager.GetBoss_Lambo_HighScore() == 0)
+                    else if ((int)M_GameManager.M_BossModeChildren == 6 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Lambo_HighScore() || 
+                        GameManager.Instance.M_DataManager.GetBoss_Lambo_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Lambo_HighScore((int)_timeSave);
                     }
@@ -1156,7 +1158,7 @@ public class DockPlaySceneTutorial : MonoBehaviour
                 m_RewardExp += M_GameManager.M_Player.GetComponent<BehaviourSpeedUp>().m_AwesomeCount *
                                M_GameManager.M_RaceModeConfig.m_liBossMode[0].M_ExpPerAwesome;
 
-                m_TotalExp = m_RewardExp + m_RewardGoldValue;
+                m_TotalExp = m_RewardExp;
 
 
                 M_GameManager.M_nCoin += m_TotalCoin;
@@ -1198,8 +1200,8 @@ public class DockPlaySceneTutorial : MonoBehaviour
         _gameTime += Time.deltaTime;
         string result = string.Empty;
 
-        int min = Mathf.RoundToInt(_gameTime) / 60;
-        int sec1 = Mathf.RoundToInt(_gameTime) % 60;
+        int min = Mathf.FloorToInt(_gameTime) / 60;
+        int sec1 = Mathf.FloorToInt(_gameTime) % 60;
         int millis = Mathf.RoundToInt(_gameTime * 100f) % 100;
 
         if (min < 10)

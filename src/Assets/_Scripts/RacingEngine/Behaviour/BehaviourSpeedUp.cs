@@ -86,7 +86,7 @@ public class BehaviourSpeedUp : MonoBehaviour {
 		m_fRemainTimeb += Time.deltaTime ;
 
 		if (m_fRemainTimeb >= m_fEffectTime) {
-            M_SpeedUpParticle.SetActive(false);
+            if (this.gameObject.tag == "Player") M_SpeedUpParticle.SetActive(false);
             m_NitroParticle.SetActive( false);
             this.enabled = false;
 		}

@@ -30,6 +30,7 @@ public class CCarController : MonoBehaviour
 		   m_pBodyMesh == null)
 		{
 			enabled = false;
+			return;
 		}
 		
 		// default car colors
