@@ -10,7 +10,7 @@ public class CustomCamera : MonoBehaviour
 	public ECameraState m_CameraState;
 	
 	float angle;
-	float angle1;
+	float orbitAngle;
 	Vector2 _SlideDistance;
 	
 	public GameObject focusObj;
@@ -46,12 +46,12 @@ public class CustomCamera : MonoBehaviour
 			_SlideDistance.y = -15;
 		
 		angle += 0.2f * Time.deltaTime;
-		angle1 += (0.2f + _SlideDistance.x / 5) * Time.deltaTime;
+		orbitAngle += (0.2f + _SlideDistance.x / 5) * Time.deltaTime;
 		
 		Vector3 pos = this.transform.position;
-		pos.x = 5 * Mathf.Sin (angle1);
+		pos.x = 5 * Mathf.Sin (orbitAngle);
 		pos.y = 2 + 1 * Mathf.Sin (angle);
-		pos.z = 5 * Mathf.Cos (angle1);
+		pos.z = 5 * Mathf.Cos (orbitAngle);
 		this.transform.position = pos;
 		this.transform.LookAt (Vector3.zero);
 		

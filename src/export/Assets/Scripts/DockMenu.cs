@@ -267,9 +267,7 @@ public class DockMenu : MonoBehaviour
 			_labelUserName.Text = FacebookManager.Instance().FullName;
 		}
 
-		int lCount = 0;
-		lCount = UnityEngine.Random.Range(0, 10)%2;
-		switch (lCount)
+		switch (UnityEngine.Random.Range(0, 10)%2)
 		{
 		case 0:
 			_nameMusic = "BackGroundMusic";
@@ -2799,34 +2797,34 @@ public class DockMenu : MonoBehaviour
 	public string SecondToTime(int milisecond)
 	{
 		string _result = string.Empty;
-		int _m = milisecond % 100;
+		int _hundredth = milisecond % 100;
 		milisecond /= 100;
-		int _s = milisecond/60;
-		int _ss = milisecond % 60;
+		int _minute = milisecond/60;
+		int _second = milisecond % 60;
 		
-		if (_s < 10)
+		if (_minute < 10)
 		{
-			_result += "0" + _s;
+			_result += "0" + _minute;
 		}
 		else
 		{
-			_result += _s;
+			_result += _minute;
 		}
-		if (_ss < 10)
+		if (_second < 10)
 		{
-			_result += ":0" + _ss;
-		}
-		else
-		{
-			_result += ":" + _ss;
-		}
-		if (_m < 10)
-		{
-			_result += ":0" + _m;
+			_result += ":0" + _second;
 		}
 		else
 		{
-			_result += ":" + _m;
+			_result += ":" + _second;
+		}
+		if (_hundredth < 10)
+		{
+			_result += ":0" + _hundredth;
+		}
+		else
+		{
+			_result += ":" + _hundredth;
 		}
 		return _result;
 	}
