@@ -356,9 +356,7 @@ public class DockPlayScene : MonoBehaviour
 		/// <summary>
 		/// Randoms the background music.
 		/// </summary>
-		int ran = 0;
-		ran = Random.Range(0,10) % 2;
-		switch(ran)
+		switch(Random.Range(0,10) % 2)
 		{
 		case 0:
 			_nameMusic = "BackGroundMusic";
@@ -1187,7 +1185,7 @@ public class DockPlayScene : MonoBehaviour
 				float bufferTime = _gameTime * 100;
 				bufferTime = Mathf.RoundToInt(bufferTime);
 				
-				if((int)GameManager.Instance.M_BossModeChildren == 0)
+				if(GameManager.Instance.M_BossModeChildren == Common.EBossModeChildren.Boss0)
 				{
 					if(GameManager.Instance.M_DataManager.GetBoss_Mazda_HighScore() == 0)
 					{

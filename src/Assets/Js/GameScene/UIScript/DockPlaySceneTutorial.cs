@@ -303,9 +303,7 @@ public class DockPlaySceneTutorial : MonoBehaviour
         _bottomColor = m_TOP._labelTime.BottomColor;
         _color = m_TOP._labelTime.Color;
 
-        int num = 0;
-        num = UnityEngine.Random.Range(0, 10) % 2;
-        switch (num)
+        switch (UnityEngine.Random.Range(0, 10) % 2)
         {
             case 0:
                 _nameMusic = "BackGroundMusic";
@@ -1107,37 +1105,37 @@ public class DockPlaySceneTutorial : MonoBehaviour
                     //HighScore Boss: race time in hundredths of a second, lower is better
                     float _timeSave = _gameTime * 100;
                     _timeSave = Mathf.RoundToInt(_timeSave);
-                    if ((int)M_GameManager.M_BossModeChildren == 0 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Mazda_HighScore() || 
+                    if (M_GameManager.M_BossModeChildren == EBossModeChildren.Boss0 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Mazda_HighScore() || 
                         GameManager.Instance.M_DataManager.GetBoss_Mazda_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Mazda_HighScore((int)_timeSave);
                     }
-                    else if ((int)M_GameManager.M_BossModeChildren == 1 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_BMW_HighScore() || 
+                    else if (M_GameManager.M_BossModeChildren == EBossModeChildren.Boss1 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_BMW_HighScore() || 
                         GameManager.Instance.M_DataManager.GetBoss_BMW_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_BMW_HighScore((int)_timeSave);
                     }
-                    else if ((int)M_GameManager.M_BossModeChildren == 2 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Tesla_HighScore() || 
+                    else if (M_GameManager.M_BossModeChildren == EBossModeChildren.Boss2 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Tesla_HighScore() || 
                         GameManager.Instance.M_DataManager.GetBoss_Tesla_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Tesla_HighScore((int)_timeSave);
                     }
-                    else if ((int)M_GameManager.M_BossModeChildren == 3 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_GTS_HighScore() || 
+                    else if (M_GameManager.M_BossModeChildren == EBossModeChildren.Boss3 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_GTS_HighScore() || 
                         GameManager.Instance.M_DataManager.GetBoss_GTS_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_GTS_HighScore((int)_timeSave);
                     }
-                    else if ((int)M_GameManager.M_BossModeChildren == 4 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Audi_HighScore() || 
+                    else if (M_GameManager.M_BossModeChildren == EBossModeChildren.Boss4 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Audi_HighScore() || 
                         GameManager.Instance.M_DataManager.GetBoss_Audi_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Audi_HighScore((int)_timeSave);
                     }
-                    else if ((int)M_GameManager.M_BossModeChildren == 5 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Ferrari_HighScore() || 
+                    else if (M_GameManager.M_BossModeChildren == EBossModeChildren.Boss5 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Ferrari_HighScore() || 
                         GameManager.Instance.M_DataManager.GetBoss_Ferrari_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Ferrari_HighScore((int)_timeSave);
                     }
-                    else if ((int)M_GameManager.M_BossModeChildren == 6 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Lambo_HighScore() || 
+                    else if (M_GameManager.M_BossModeChildren == EBossModeChildren.Boss6 && (_timeSave < GameManager.Instance.M_DataManager.GetBoss_Lambo_HighScore() || 
                         GameManager.Instance.M_DataManager.GetBoss_Lambo_HighScore() == 0))
                     {
                         GameManager.Instance.M_DataManager.SetBoss_Lambo_HighScore((int)_timeSave);
@@ -1201,7 +1199,7 @@ public class DockPlaySceneTutorial : MonoBehaviour
         string result = string.Empty;
 
         int min = Mathf.FloorToInt(_gameTime) / 60;
-        int sec1 = Mathf.FloorToInt(_gameTime) % 60;
+        int sec = Mathf.FloorToInt(_gameTime) % 60;
         int millis = Mathf.RoundToInt(_gameTime * 100f) % 100;
 
         if (min < 10)
@@ -1212,13 +1210,13 @@ public class DockPlaySceneTutorial : MonoBehaviour
         {
             result += min;
         }
-        if (sec1 < 10)
+        if (sec < 10)
         {
-            result += ":0" + sec1;
+            result += ":0" + sec;
         }
         else
         {
-            result += ":" + sec1;
+            result += ":" + sec;
         }
         if (millis < 10)
         {
@@ -1236,7 +1234,7 @@ public class DockPlaySceneTutorial : MonoBehaviour
         var result = string.Empty;
 
         var min = Mathf.RoundToInt(time) / 60;
-        var sec1 = Mathf.RoundToInt(time) % 60;
+        var sec = Mathf.RoundToInt(time) % 60;
         var millis = Mathf.RoundToInt(time * 100f) % 100;
 
         if (min < 10)
@@ -1247,13 +1245,13 @@ public class DockPlaySceneTutorial : MonoBehaviour
         {
             result += min;
         }
-        if (sec1 < 10)
+        if (sec < 10)
         {
-            result += ":0" + sec1;
+            result += ":0" + sec;
         }
         else
         {
-            result += ":" + sec1;
+            result += ":" + sec;
         }
         if (millis < 10)
         {
