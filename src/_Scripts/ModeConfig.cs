@@ -34,7 +34,6 @@ public class JRaceModeConfig
 
     public void ParseBossModeConfig(string content)
     {
-        string line = string.Empty;
         try
         {
             m_liBossMode.Clear();
@@ -313,13 +312,12 @@ public class JRaceModeConfig
 
     public void ParseEndlessModeConfig(string content)
     {
-        string line = string.Empty;
         try
         {
             m_liEndlessMode.Clear();
             Dictionary<string, object> moInfoDic = (Dictionary<string, object>)Json.jsonDecode(content);
-            List<object> listBossConfigData = (List<object>)moInfoDic["ModeEndless"];
-            foreach (object modeEndless in listBossConfigData)
+            List<object> listEndlessConfigData = (List<object>)moInfoDic["ModeEndless"];
+            foreach (object modeEndless in listEndlessConfigData)
             {
                 Dictionary<string, object> modeEndlessInfoDic = (Dictionary<string, object>)modeEndless;
 
@@ -409,7 +407,6 @@ public class JSituationCoinsShape
     }
     public void Parse(string content)
     {
-        string line = string.Empty;
         try
         {
 		    m_lCoinShape.Clear();
@@ -518,7 +515,6 @@ public class JSituationCustomConfig
 
     public void ParseEasyConfig(string content)
     {
-        string line = string.Empty;
         try
         {
             m_pSituationEasyCustomConfigList.Clear();
@@ -548,7 +544,6 @@ public class JSituationCustomConfig
 
     public void ParseMediumConfig(string content)
     {
-        string line = string.Empty;
         try
         {
             m_pSituationMediumCustomConfigList.Clear();
@@ -578,7 +573,6 @@ public class JSituationCustomConfig
 
     public void ParseHardConfig(string content)
     {
-        string line = string.Empty;
         try
         {
             m_pSituationHardCustomConfigList.Clear();

@@ -38,30 +38,30 @@ public class JCarInfo
 			var _dic = Json.jsonDecode(content) as Dictionary<string,object>;
 			foreach (var _objCar in _dic["carinfo"] as List<object>)
 			{
-				var _d = _objCar as Dictionary<string,object>;
+				var _dicCar = _objCar as Dictionary<string,object>;
 				Car _car = new Car();
-				_car.id = int.Parse(_d["id"].ToString());
-				_car.title = _d["title"].ToString();
-				_car.pricecoin = int.Parse(_d["pricecoin"].ToString());
-				_car.pricegold = int.Parse(_d["pricegold"].ToString());
-				_car.turnspeed = float.Parse(_d["turnspeed"].ToString());
-				_car.normalspeed = float.Parse(_d["normalspeed"].ToString());
-				_car.maxspeed = float.Parse(_d["maxspeed"].ToString());
-				_car.acceleration = float.Parse(_d["acceleration"].ToString());
-				_car.color1 = ConvertStringtoColor(_d["color1"].ToString());
-				_car.color2 = ConvertStringtoColor(_d["color2"].ToString());
-				_car.color3 = ConvertStringtoColor(_d["color3"].ToString());
-				_car.color4 = ConvertStringtoColor(_d["color4"].ToString());
-				_car.color5 = ConvertStringtoColor(_d["color5"].ToString());
-				_car.Aconf_minus = float.Parse(_d["Aconf_minus"].ToString());
-				_car.Alpha_plus = float.Parse(_d["Alpha_plus"].ToString());
-				_car.Alpha_minus = float.Parse(_d["Alpha_minus"].ToString());
-				_car.Bconf_plus = float.Parse(_d["Bconf_plus"].ToString());
-				_car.Bconf_minus = float.Parse(_d["Bconf_minus"].ToString());
-				_car.DspeedUpLane = float.Parse(_d["DspeedUpLane"].ToString());
-				_car.DspeedUpBlue = float.Parse(_d["DspeedUpBlue"].ToString());
-				_car.DspeedUpGreen = float.Parse(_d["DspeedUpGreen"].ToString());
-				_car.DspeedUpRed = float.Parse(_d["DspeedUpRed"].ToString());
+				_car.id = int.Parse(_dicCar["id"].ToString());
+				_car.title = _dicCar["title"].ToString();
+				_car.pricecoin = int.Parse(_dicCar["pricecoin"].ToString());
+				_car.pricegold = int.Parse(_dicCar["pricegold"].ToString());
+				_car.turnspeed = float.Parse(_dicCar["turnspeed"].ToString());
+				_car.normalspeed = float.Parse(_dicCar["normalspeed"].ToString());
+				_car.maxspeed = float.Parse(_dicCar["maxspeed"].ToString());
+				_car.acceleration = float.Parse(_dicCar["acceleration"].ToString());
+				_car.color1 = ConvertStringtoColor(_dicCar["color1"].ToString());
+				_car.color2 = ConvertStringtoColor(_dicCar["color2"].ToString());
+				_car.color3 = ConvertStringtoColor(_dicCar["color3"].ToString());
+				_car.color4 = ConvertStringtoColor(_dicCar["color4"].ToString());
+				_car.color5 = ConvertStringtoColor(_dicCar["color5"].ToString());
+				_car.Aconf_minus = float.Parse(_dicCar["Aconf_minus"].ToString());
+				_car.Alpha_plus = float.Parse(_dicCar["Alpha_plus"].ToString());
+				_car.Alpha_minus = float.Parse(_dicCar["Alpha_minus"].ToString());
+				_car.Bconf_plus = float.Parse(_dicCar["Bconf_plus"].ToString());
+				_car.Bconf_minus = float.Parse(_dicCar["Bconf_minus"].ToString());
+				_car.DspeedUpLane = float.Parse(_dicCar["DspeedUpLane"].ToString());
+				_car.DspeedUpBlue = float.Parse(_dicCar["DspeedUpBlue"].ToString());
+				_car.DspeedUpGreen = float.Parse(_dicCar["DspeedUpGreen"].ToString());
+				_car.DspeedUpRed = float.Parse(_dicCar["DspeedUpRed"].ToString());
 				m_pListCar.Add(_car);
 			}
 		}

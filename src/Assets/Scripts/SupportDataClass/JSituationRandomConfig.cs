@@ -27,7 +27,6 @@ public class JSituationRandomConfig
 	
 	public void Parse (string content)
 	{	
-		string ss = string.Empty;
 		try 
 		{
 			m_pSituationRandomConfigList.Clear();

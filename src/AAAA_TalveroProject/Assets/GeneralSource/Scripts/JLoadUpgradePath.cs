@@ -97,9 +97,6 @@ public class JUpgradePathConfig
 
     public void ParseMadzaUpgradePathConfig(string content)
     {
-
-        string _strDebug = string.Empty;
-
         try
         {
             Dictionary<string, object> _dictConfigDecode = Json.jsonDecode(content) as Dictionary<string, object>;
@@ -107,11 +104,11 @@ public class JUpgradePathConfig
 
             foreach (object _Object in _lstRoot)
             {
-                Dictionary<string, object> _dictConfigEnemyDecode = _Object as Dictionary<string, object>;
+                Dictionary<string, object> _dictUpgradePathDecode = _Object as Dictionary<string, object>;
 
                 for (int i = 0; i < m_Madza.m_liUpgradePath.Count; i++)
                 {
-                    List<object> _liupgradepath = _dictConfigEnemyDecode[m_Madza.m_liNameUpgradePath[i]] as List<object>;
+                    List<object> _liupgradepath = _dictUpgradePathDecode[m_Madza.m_liNameUpgradePath[i]] as List<object>;
 
                     Dictionary<string, object> _dictupgradepath = _liupgradepath[0] as Dictionary<string, object>;
 
@@ -136,8 +133,6 @@ public class JUpgradePathConfig
     #region - Parse -
     public void ParseBMWUpgradePathConfig(string content)
     {
-        string _strDebug = string.Empty;
-
         try
         {
             Dictionary<string, object> _dictConfigDecode = Json.jsonDecode(content) as Dictionary<string, object>;
@@ -145,11 +140,11 @@ public class JUpgradePathConfig
 
             foreach (object _Object in _lstRoot)
             {
-                Dictionary<string, object> _dictConfigEnemyDecode = _Object as Dictionary<string, object>;
+                Dictionary<string, object> _dictUpgradePathDecode = _Object as Dictionary<string, object>;
 
                 for (int i = 0; i < m_BMW.m_liUpgradePath.Count; i++)
                 {
-                    List<object> _liupgradepath = _dictConfigEnemyDecode[m_BMW.m_liNameUpgradePath[i]] as List<object>;
+                    List<object> _liupgradepath = _dictUpgradePathDecode[m_BMW.m_liNameUpgradePath[i]] as List<object>;
 
                     Dictionary<string, object> _dictupgradepath = _liupgradepath[0] as Dictionary<string, object>;
 
@@ -173,9 +168,6 @@ public class JUpgradePathConfig
 
     public void ParseTeslaUpgradePathConfig(string content)
     {
-
-        string _strDebug = string.Empty;
-
         try
         {
             Dictionary<string, object> _dictConfigDecode = Json.jsonDecode(content) as Dictionary<string, object>;
@@ -183,11 +175,11 @@ public class JUpgradePathConfig
 
             foreach (object _Object in _lstRoot)
             {
-                Dictionary<string, object> _dictConfigEnemyDecode = _Object as Dictionary<string, object>;
+                Dictionary<string, object> _dictUpgradePathDecode = _Object as Dictionary<string, object>;
 
                 for (int i = 0; i < m_Tesla.m_liUpgradePath.Count; i++)
                 {
-                    List<object> _liupgradepath = _dictConfigEnemyDecode[m_Tesla.m_liNameUpgradePath[i]] as List<object>;
+                    List<object> _liupgradepath = _dictUpgradePathDecode[m_Tesla.m_liNameUpgradePath[i]] as List<object>;
 
                     Dictionary<string, object> _dictupgradepath = _liupgradepath[0] as Dictionary<string, object>;
 
@@ -211,8 +203,6 @@ public class JUpgradePathConfig
 
     public void ParseHSVUpgradePathConfig(string content)
     {
-        string _strDebug = string.Empty;
-
         try
         {
             Dictionary<string, object> _dictConfigDecode = Json.jsonDecode(content) as Dictionary<string, object>;
@@ -220,11 +210,11 @@ public class JUpgradePathConfig
 
             foreach (object _Object in _lstRoot)
             {
-                Dictionary<string, object> _dictConfigEnemyDecode = _Object as Dictionary<string, object>;
+                Dictionary<string, object> _dictUpgradePathDecode = _Object as Dictionary<string, object>;
 
                 for (int i = 0; i < m_HSV.m_liUpgradePath.Count; i++)
                 {
-                    List<object> _liupgradepath = _dictConfigEnemyDecode[m_HSV.m_liNameUpgradePath[i]] as List<object>;
+                    List<object> _liupgradepath = _dictUpgradePathDecode[m_HSV.m_liNameUpgradePath[i]] as List<object>;
 
                     Dictionary<string, object> _dictupgradepath = _liupgradepath[0] as Dictionary<string, object>;
 
@@ -248,8 +238,6 @@ public class JUpgradePathConfig
 
     public void ParseAudiUpgradePathConfig(string content)
     {
-        string _strDebug = string.Empty;
-
         try
         {
             Dictionary<string, object> _dictConfigDecode = Json.jsonDecode(content) as Dictionary<string, object>;
@@ -257,11 +245,11 @@ public class JUpgradePathConfig
 
             foreach (object _Object in _lstRoot)
             {
-                Dictionary<string, object> _dictConfigEnemyDecode = _Object as Dictionary<string, object>;
+                Dictionary<string, object> _dictUpgradePathDecode = _Object as Dictionary<string, object>;
 
                 for (int i = 0; i < m_Audi.m_liUpgradePath.Count; i++)
                 {
-                    List<object> _liupgradepath = _dictConfigEnemyDecode[m_Audi.m_liNameUpgradePath[i]] as List<object>;
+                    List<object> _liupgradepath = _dictUpgradePathDecode[m_Audi.m_liNameUpgradePath[i]] as List<object>;
 
                     Dictionary<string, object> _dictupgradepath = _liupgradepath[0] as Dictionary<string, object>;
 
@@ -285,8 +273,6 @@ public class JUpgradePathConfig
 
     public void ParseFerrariUpgradePathConfig(string content)
     {
-        string _strDebug = string.Empty;
-
         try
         {
             Dictionary<string, object> _dictConfigDecode = Json.jsonDecode(content) as Dictionary<string, object>;
@@ -294,11 +280,11 @@ public class JUpgradePathConfig
 
             foreach (object _Object in _lstRoot)
             {
-                Dictionary<string, object> _dictConfigEnemyDecode = _Object as Dictionary<string, object>;
+                Dictionary<string, object> _dictUpgradePathDecode = _Object as Dictionary<string, object>;
 
                 for (int i = 0; i < m_Ferrari.m_liUpgradePath.Count; i++)
                 {
-                    List<object> _liupgradepath = _dictConfigEnemyDecode[m_Ferrari.m_liNameUpgradePath[i]] as List<object>;
+                    List<object> _liupgradepath = _dictUpgradePathDecode[m_Ferrari.m_liNameUpgradePath[i]] as List<object>;
 
                     Dictionary<string, object> _dictupgradepath = _liupgradepath[0] as Dictionary<string, object>;
 
@@ -322,8 +308,6 @@ public class JUpgradePathConfig
 
     public void ParseLamborghiniUpgradePathConfig(string content)
     {
-        string _strDebug = string.Empty;
-
         try
         {
             Dictionary<string, object> _dictConfigDecode = Json.jsonDecode(content) as Dictionary<string, object>;
@@ -331,11 +315,11 @@ public class JUpgradePathConfig
 
             foreach (object _Object in _lstRoot)
             {
-                Dictionary<string, object> _dictConfigEnemyDecode = _Object as Dictionary<string, object>;
+                Dictionary<string, object> _dictUpgradePathDecode = _Object as Dictionary<string, object>;
 
                 for (int i = 0; i < m_Lamborghini.m_liUpgradePath.Count; i++)
                 {
-                    List<object> _liupgradepath = _dictConfigEnemyDecode[m_Lamborghini.m_liNameUpgradePath[i]] as List<object>;
+                    List<object> _liupgradepath = _dictUpgradePathDecode[m_Lamborghini.m_liNameUpgradePath[i]] as List<object>;
 
                     Dictionary<string, object> _dictupgradepath = _liupgradepath[0] as Dictionary<string, object>;
 

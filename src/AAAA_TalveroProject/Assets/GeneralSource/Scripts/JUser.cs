@@ -38,8 +38,6 @@ public class JUser
 	
 	public void Parse(string content)
 	{
-		string _strDebug = string.Empty;
-		
 		try
 		{
 			_liUser.Clear();
