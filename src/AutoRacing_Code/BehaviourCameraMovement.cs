@@ -83,7 +83,7 @@ public class BehaviourCameraMovement : MonoBehaviour
                 break;
             case EViewStyle.View_02:
                 {
-                    m_TargetPos.z = M_Player.transform.position.z - 25f - M_PlayerInfo.FSpeedCurrent / (float)7;
+                    m_TargetPos.z = M_Player.transform.position.z - 25f - M_PlayerInfo.FSpeedCurrent / 7;
 
                     transform.position = Vector3.MoveTowards(transform.position, m_TargetPos, M_Player.GetComponent<PlayerTurn>().m_fTurnSpeed / 100);
                 }

@@ -47,8 +47,8 @@ public class aBehaviourSpeedUp : MonoBehaviour
 		
 		if(gameObject.tag=="SpeedUpCollider" && gameObject.transform.parent.parent.tag=="Enemy" && other.tag == "FrontCollider" && other.transform.parent.parent.tag=="Enemy")
 		{
-            gameObject.transform.parent.GetComponent<SpeedController>()._fSpeedTarget=(gameObject.transform.parent.GetComponent<SpeedInfo>().FSpeedCurrent *(float)150/100);
-            other.transform.parent.GetComponent<SpeedController>()._fSpeedTarget = (other.transform.parent.GetComponent<SpeedInfo>().FSpeedCurrent * (float)50 / 100);
+            gameObject.transform.parent.GetComponent<SpeedController>()._fSpeedTarget=(gameObject.transform.parent.GetComponent<SpeedInfo>().FSpeedCurrent *150/100);
+            other.transform.parent.GetComponent<SpeedController>()._fSpeedTarget = (other.transform.parent.GetComponent<SpeedInfo>().FSpeedCurrent * 50 / 100);
 						
             gameObject.transform.parent.GetComponent<SpeedController>().M_eState = Common.EStateSpeed.Downto;
             other.transform.parent.GetComponent<SpeedController>().M_eState = Common.EStateSpeed.Upto;

@@ -38,14 +38,14 @@ public class EnemyController : MonoBehaviour
     {
         return s_pInstance;
     }
-    public List<EnemyController.SituationConfig> m_lSituationBossBattleConfig = new List<EnemyController.SituationConfig>();
-    public List<EnemyController.SituationConfig> m_lSituationEndlessConfig = new List<EnemyController.SituationConfig>();
+    public List<SituationConfig> m_lSituationBossBattleConfig = new List<SituationConfig>();
+    public List<SituationConfig> m_lSituationEndlessConfig = new List<SituationConfig>();
     private void Awake()
     {
         s_pInstance = this;
 
         // boss mode setup
-        System.Collections.Generic.List<JBossMode.BossConfig> liBossConfig = new System.Collections.Generic.List<JBossMode.BossConfig>();
+        List<JBossMode.BossConfig> liBossConfig = new List<JBossMode.BossConfig>();
         switch (GameManager.Instance.M_BossModeChildren)
         {
             case Common.EBossModeChildren.Boss0:
@@ -80,7 +80,7 @@ public class EnemyController : MonoBehaviour
 
         foreach (JBossMode.BossConfig config in liBossConfig)
         {
-            EnemyController.SituationConfig _situationConfig = new EnemyController.SituationConfig();
+            SituationConfig _situationConfig = new SituationConfig();
 
             _situationConfig.m_DistanceA = config.M_DistanceA;
             _situationConfig.m_DistanceB = config.M_DistanceB;
@@ -99,13 +99,12 @@ public class EnemyController : MonoBehaviour
         }
 
         // endless mode setup
-        System.Collections.Generic.List<JEndlessMode.EndlessConfig> liEndlessConfig = new System.Collections.Generic.List<JEndlessMode.EndlessConfig>();
-        liEndlessConfig = GameManager.Instance.M_RaceModeConfig.m_liEndlessMode[0].EndLessSituationConfig;
+        List<JEndlessMode.EndlessConfig> liEndlessConfig = GameManager.Instance.M_RaceModeConfig.m_liEndlessMode[0].EndLessSituationConfig;
         m_lSituationEndlessConfig.Clear();
 
         foreach (JEndlessMode.EndlessConfig endlessConfig in liEndlessConfig)
         {
-            EnemyController.SituationConfig _situationConfig = new EnemyController.SituationConfig();
+            SituationConfig _situationConfig = new SituationConfig();
 
             _situationConfig.m_DistanceA = endlessConfig.M_DistanceA;
             _situationConfig.m_DistanceB = endlessConfig.M_DistanceB;

@@ -12,8 +12,8 @@ public class ItemController : MonoBehaviour
         public int m_DisBetween;
     }
     public int _currentCoinSi;
-    public List<ItemController.CoinSiConfig> m_lCoinBossBattleConfig = new List<ItemController.CoinSiConfig>();
-    public List<ItemController.CoinSiConfig> m_lCoinEndlessConfig = new List<ItemController.CoinSiConfig>();
+    public List<CoinSiConfig> m_lCoinBossBattleConfig = new List<CoinSiConfig>();
+    public List<CoinSiConfig> m_lCoinEndlessConfig = new List<CoinSiConfig>();
     private void Awake()
     {
         JBossMode bossMode = GameManager.Instance.M_RaceModeConfig.m_liBossMode[0];
@@ -29,9 +29,9 @@ public class ItemController : MonoBehaviour
             m_lCoinEndlessConfig.Add(ToCoinSiConfig(config));
         }
     }
-    private ItemController.CoinSiConfig ToCoinSiConfig(JBossMode.BossCoinConfig config)
+    private CoinSiConfig ToCoinSiConfig(JBossMode.BossCoinConfig config)
     {
-        ItemController.CoinSiConfig _coinConfig = new ItemController.CoinSiConfig();
+        CoinSiConfig _coinConfig = new CoinSiConfig();
         _coinConfig.m_Distance = config.M_Distance;
         _coinConfig.m_ShapeID = config.M_ShapeID;
         _coinConfig.m_DisBetween = config.M_DisBetween;
@@ -40,7 +40,7 @@ public class ItemController : MonoBehaviour
     private void Update()
     {
         bool isBoss = GameManager.Instance.M_nCurrentMode == Common.ERaceMode.BossMode;
-        List<ItemController.CoinSiConfig> liConfig = isBoss ? m_lCoinBossBattleConfig : m_lCoinEndlessConfig;
+        List<CoinSiConfig> liConfig = isBoss ? m_lCoinBossBattleConfig : m_lCoinEndlessConfig;
         if (_currentCoinSi >= liConfig.Count)
         {
             return;

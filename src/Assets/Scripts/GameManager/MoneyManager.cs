@@ -10,6 +10,6 @@ public class MoneyManager : UnityEngine.MonoBehaviour
 		s_pnCoinPerRound += nAmount;				// 更新每輪遊戲幣
 
         // s_pnCoinPerRound >= 0
-		s_pnCoinPerRound = (int)UnityEngine.Mathf.Clamp((float)s_pnCoinPerRound, 0, float.PositiveInfinity);
+		s_pnCoinPerRound = (int)UnityEngine.Mathf.Clamp(s_pnCoinPerRound, 0, float.PositiveInfinity);
 	}
 }

@@ -106,28 +106,28 @@ public class RoadController : MonoBehaviour
 
     private float GetRoadDistance(GameObject[] _lRoadList)
     {
-        float f = 0;
-        int num1 = 0;
-        int num2 = 0;
-        foreach (GameObject obj in _lRoadList)
+        float totalZ = 0;
+        int index = 0;
+        int indexSum = 0;
+        foreach (GameObject road in _lRoadList)
         {
-            f += obj.transform.localPosition.z;
-            num2 += num1++;
+            totalZ += road.transform.localPosition.z;
+            indexSum += index++;
         }
-        return Mathf.Abs(f / num2);
+        return Mathf.Abs(totalZ / indexSum);
     }
 
     private void Move()
     {
-        foreach (GameObject gameObject in M_RoadPool)
+        foreach (GameObject road in M_RoadPool)
         {
-            _v3Position = gameObject.transform.localPosition;
+            _v3Position = road.transform.localPosition;
             _v3Position.z -= M_speedInfoPlayer.m_fSpeedCurrent * Time.deltaTime;
             if (_v3Position.z <= -s_fDistand)
             {
                 _v3Position.z += s_fDistand * M_RoadPool.Length;
             }
-			gameObject.transform.localPosition = _v3Position;
+			road.transform.localPosition = _v3Position;
         }
     }
 }
