@@ -119,20 +119,20 @@ public class Turn : MonoBehaviour {
 			}
 		}
 		
-		Vector3 rotateZ = transform.localEulerAngles;
+		Vector3 v3Rotation = transform.localEulerAngles;
 		
         if(M_nHorizontalMove > 0)
         {
-            rotateZ.y = Mathf.LerpAngle(rotateZ.y, m_frotateAngle, M_fTurnSpeed * Time.deltaTime);
+            v3Rotation.y = Mathf.LerpAngle(v3Rotation.y, m_frotateAngle, M_fTurnSpeed * Time.deltaTime);
         }
         
         if(M_nHorizontalMove < 0)
         {
-            rotateZ.y = Mathf.LerpAngle(rotateZ.y, -m_frotateAngle, M_fTurnSpeed * Time.deltaTime);
+            v3Rotation.y = Mathf.LerpAngle(v3Rotation.y, -m_frotateAngle, M_fTurnSpeed * Time.deltaTime);
         }
 		
         transform.localPosition = v3Position;
-		transform.localEulerAngles = rotateZ;
+		transform.localEulerAngles = v3Rotation;
     }
 
     public bool m_bKeyUp = true;
